@@ -1,0 +1,10 @@
+namespace SELRIVIA.Models
+{
+    /// <summary>
+    /// Link to a competition.
+    /// </summary>
+    public class Competition
+    {
+        public string href { get; set; }
+    }
+}

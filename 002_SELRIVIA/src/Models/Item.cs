@@ -1,0 +1,12 @@
+namespace SELRIVIA.Models
+{
+    /// <summary>
+    /// Sample item used by MockDataStore.
+    /// </summary>
+    public class Item
+    {
+        public string Id { get; set; }
+        public string Text { get; set; }
+        public string Description { get; set; }
+    }
+}
