@@ -1,5 +1,4 @@
 using SELRIVIA.Services;
-using SELRIVIA.ViewModels;
 using SELRIVIA.Views;
 
 using Xamarin.Forms;
@@ -16,9 +15,6 @@ namespace SELRIVIA
         {
             InitializeComponent();
 
-            Routing.RegisterRoute(nameof(ItemDetailPage), typeof(ItemDetailPage));
-
-            Routing.RegisterRoute(nameof(NewItemPage), typeof(NewItemPage));
             Routing.RegisterRoute(nameof(AboutPage), typeof(AboutPage));
 
             // Portuguese renames only the clubs, rounds and top-scorer tabs; every other tab

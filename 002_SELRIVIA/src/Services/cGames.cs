@@ -4,7 +4,7 @@ using System.Globalization;
 using System.Linq;
 using System.Threading;
 using SELRIVIA.Models;
-using SELRIVIA.Models.cEntityGames;
+using static SELRIVIA.Models.cEntityGames;
 using Newtonsoft.Json;
 using Xamarin.Forms;
 
@@ -23,7 +23,7 @@ namespace SELRIVIA.Services
                 using (var client = new System.Net.Http.HttpClient())
                 {
                     string apiUrl = "https://webservice1.lanvavel.example/api/Bet/GetGamesByClub?club=" + _Clube.ToString() + "&league=" + _Liga + "&day=99&homeaway=" + _HomeAway.ToString();
-                    string GetRespApi = await client.GetStringAsync(apiUrl);
+                    string GetRespApi = await client.GetStringAsync(App.fUrl(apiUrl));
                     List<SELRIVIA.Models.cEntityGames.Fixture> _HandShake = JsonConvert.DeserializeObject<List<SELRIVIA.Models.cEntityGames.Fixture>>(GetRespApi);
 
                     int i = 0;
@@ -154,7 +154,7 @@ namespace SELRIVIA.Services
                 using (var client = new System.Net.Http.HttpClient())
                 {
                     string apiUrl = "https://webservice1.lanvavel.example/api/Bet/GetGamesByClub?club=" + _Clube.ToString() + "&league=" + _Liga + "&day=99&homeaway=" + _HomeAway.ToString();
-                    string GetRespApi = await client.GetStringAsync(apiUrl);
+                    string GetRespApi = await client.GetStringAsync(App.fUrl(apiUrl));
                     List<SELRIVIA.Models.cEntityGames.Fixture> _HandShake = JsonConvert.DeserializeObject<List<SELRIVIA.Models.cEntityGames.Fixture>>(GetRespApi);
 
                     int i = 0;
@@ -207,7 +207,7 @@ namespace SELRIVIA.Services
                     // Unlike GetClubGames, this request sends no league or home/away filter, only
                     // the two club ids.
                     string apiUrl = "https://webservice1.lanvavel.example/api/Bet/GetHeadToHead?clubHome=" + _ClubeHome.ToString() + "&clubAway=" + _ClubAway.ToString();
-                    string GetRespApi = await client.GetStringAsync(apiUrl);
+                    string GetRespApi = await client.GetStringAsync(App.fUrl(apiUrl));
                     List<SELRIVIA.Models.cEntityGames.Fixture> _HandShake = JsonConvert.DeserializeObject<List<SELRIVIA.Models.cEntityGames.Fixture>>(GetRespApi);
 
                     int i = 0;
@@ -289,7 +289,7 @@ namespace SELRIVIA.Services
                     // double.ToString follows the current thread culture. Once GetNextGames has
                     // switched the thread to pt-BR, a fractional id would be written with a comma.
                     string apiUrl = "https://webservice1.lanvavel.example/api/Content/GetGameOdds?_GameId=" + _IdGame.ToString() + "&_Credentials=YOUR_API_CREDENTIALS";
-                    string GetRespApi = await client.GetStringAsync(apiUrl);
+                    string GetRespApi = await client.GetStringAsync(App.fUrl(apiUrl));
 
                     // A null result becomes an error object with erro set to "S". Deserialization
                     // or network errors set the same flag, with the exception text as the
@@ -347,7 +347,7 @@ namespace SELRIVIA.Services
                                                                                                         + "&Filtro25L_I=" + _FiltroLess25_I + "&Filtro25L_F=" + _FiltroLess25_F
                                                                                                         + "&LeagueId=" + _LeagueIdSel.ToString();
                     ;
-                    string GetRespApi = await client.GetStringAsync(apiUrl);
+                    string GetRespApi = await client.GetStringAsync(App.fUrl(apiUrl));
 
                     // With NullValueHandling.Ignore, JSON nulls leave the model defaults in place.
                     // A null response body and an empty array are both turned into a single error
@@ -456,7 +456,7 @@ namespace SELRIVIA.Services
                 using (var client = new System.Net.Http.HttpClient())
                 {
                     string apiUrl = "https://webservice1.lanvavel.example/api/Content/GetMyNextGamesByDate?_GameDate=" + _GameDate + "&LeagueId=" + _cLigaID + "&_Utc=" + _Utc.ToString();
-                    string GetRespApi = await client.GetStringAsync(apiUrl);
+                    string GetRespApi = await client.GetStringAsync(App.fUrl(apiUrl));
 
                     cjogosdia _HandShake = JsonConvert.DeserializeObject<cjogosdia>(GetRespApi);
 

@@ -203,7 +203,7 @@ namespace SELRIVIA.Services
             {
                 // Any HTTP error, non-success status or network failure lands in the catch block
                 // and becomes a single error entry.
-                xmlContent = await new HttpClient().GetStringAsync(Link);
+                xmlContent = await new HttpClient().GetStringAsync(App.fUrl(Link));
 
                 // The text is re-encoded as UTF-8 bytes so XmlDocument reads it from a stream
                 // positioned at 0.

@@ -23,7 +23,7 @@ namespace SELRIVIA.Services
 
             try
             {
-                var jsonContent = await new HttpClient().GetStringAsync(link);
+                var jsonContent = await new HttpClient().GetStringAsync(App.fUrl(link));
 
                 // Null JSON values are skipped, so those properties keep their defaults, 0 for the
                 // numeric odds.

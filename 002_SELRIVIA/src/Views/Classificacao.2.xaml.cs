@@ -1,6 +1,4 @@
 using MarcTron.Plugin.Controls;
-using SELRIVIA.APIModels;
-using SELRIVIA.ServicesIAPIs;
 using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

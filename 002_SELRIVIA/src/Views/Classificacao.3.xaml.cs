@@ -2,7 +2,6 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 namespace SELRIVIA.Views {    
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class Classificacao : ContentPage {
         partial class p {
             /// <summary>

@@ -9,7 +9,6 @@ using Xamarin.Forms.Xaml;
 
 namespace SELRIVIA.Views
 {
-	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class Classificacao : ContentPage
 	{
 		private string _WrkLiga;
@@ -176,7 +175,7 @@ namespace SELRIVIA.Views
                     // The league code and action (TOTAL, HOME or AWAY) go into the query string as
                     // they are, without URL encoding.
                     string URL_WS = "https://webservice1.standings.example/api/Bet/GetMyLeague?league=" + _Liga + "&action=" + _Action;
-                    var content = await client.GetStringAsync(URL_WS);
+                    var content = await client.GetStringAsync(App.fUrl(URL_WS));
                     var _wsJson = JsonConvert.DeserializeObject<cClassificacao>(content);
                     _TotalTeams = _wsJson.standings.table.Count();
                     // Uses row 1, the second team, so a table with fewer than two rows throws here

@@ -1,8 +1,6 @@
 using System;
 using MarcTron.Plugin.Controls;
-using SELRIVIA.Model;
 using SELRIVIA.Services;
-using SELRIVIA.ViewModels;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

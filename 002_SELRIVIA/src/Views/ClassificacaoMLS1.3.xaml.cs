@@ -3,7 +3,6 @@ using Xamarin.Forms.Xaml;
 
 namespace SELRIVIA.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class ClassificacaoMLS1 : ContentPage
     {
         private sealed partial class v

@@ -9,7 +9,6 @@ using Xamarin.Forms.Xaml;
 
 namespace SELRIVIA.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class ClassificacaoMLS1 : ContentPage
     {
         string _WrkLiga;
@@ -163,7 +162,7 @@ namespace SELRIVIA.Views
                 {
                     // _Action is appended as given. The buttons pass TOTAL, HOME or AWAY.
                     string geturl = "https://webservice.example/api/Bet/GetMyLeagueMLS?league=MLSE&action=" + _Action;
-                    string response1 = await client.GetStringAsync(geturl);
+                    string response1 = await client.GetStringAsync(App.fUrl(geturl));
 
                     cClassificacao FullListClassification = JsonConvert.DeserializeObject<cClassificacao>(response1);
 

@@ -1,12 +1,10 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using SELRIVIA.Models;
-using SELRIVIA.Services.APIMLS;
 using Xamarin.Essentials;
 
 namespace SELRIVIA.Views
 {
-	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class ClassificacaoMLS2 : ContentPage
 	{
 		MLSServices mlsService = new MLSServices();

@@ -10,7 +10,6 @@ using Xamarin.Forms.Xaml;
 
 namespace SELRIVIA.Views
 {
-	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class ClassificacaoMLS2 : ContentPage
 	{
         private string _WrkLiga;
@@ -182,7 +181,7 @@ namespace SELRIVIA.Views
                     // AWAY) changes what the service returns.
                     string url = "https://webservice.example/api/Bet/GetMyLeagueMLS?league=MLSW&action=" + _Action;
 
-                    string result = await client.GetStringAsync(url);
+                    string result = await client.GetStringAsync(App.fUrl(url));
                     cClassificacao _MyLeagueMatches = JsonConvert.DeserializeObject<cClassificacao>(result);
 
                     // Recorded on every load, so it always reflects the last table fetched.

@@ -1,7 +1,6 @@
 using SELRIVIA.Services;
 using SELRIVIA.Models;
-using SELRIVIA.Models.cEntityGames;
-using SELRIVIA.Models.cEntityClassification;
+using static SELRIVIA.Models.cEntityGames;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
@@ -10,7 +9,6 @@ using Xamarin.Forms.Xaml;
 
 namespace SELRIVIA.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class GameStatistics : ContentPage
     {
 

@@ -1,5 +1,3 @@
-using SELRIVIA.LocalDB;
-using SELRIVIA.Mensagens;
 using SELRIVIA.Models;
 using System;
 using System.Threading.Tasks;

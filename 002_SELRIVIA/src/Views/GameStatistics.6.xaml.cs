@@ -11,7 +11,6 @@ using SkiaSharp;
 
 namespace SELRIVIA.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class GameStatistics : ContentPage
     {
         /// <summary>

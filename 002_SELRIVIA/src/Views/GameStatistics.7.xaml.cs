@@ -3,18 +3,14 @@ using Xamarin.Forms.Xaml;
 using SkiaSharp;
 using Microcharts;
 using Microcharts.Forms;
-using SELRIVIA.ViewModels;
 using System.Drawing;
 using SELRIVIA.Models;
 using MarcTron.Plugin;
 using MarcTron.Plugin.Controls;
-using MarcTron.Plugin.Controls.Interstitial;
-using MarcTron.Plugin.Controls.Banner;
 using Xamarin.Essentials;
 
 namespace SELRIVIA.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class GameStatistics : ContentPage
     {
         /// <summary>

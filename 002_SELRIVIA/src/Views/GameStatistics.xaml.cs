@@ -39,7 +39,7 @@ namespace SELRIVIA.Views
                     // The game id is appended as plain text to the query string; only an int goes
                     // in, so it needs no escaping.
                     string _Url = "https://webservice1.statsgame.example/api/Report/GetStatsGame?_IdGame=" + _IdGame;
-                    var content = await client.GetStringAsync(_Url);
+                    var content = await client.GetStringAsync(App.fUrl(_Url));
                     // NullValueHandling.Ignore leaves properties at their defaults when the JSON
                     // holds null, so string fields such as vitoriascasa can stay null and fail at
                     // the Replace calls below.

@@ -1,5 +1,5 @@
 using SELRIVIA.Models;
-using SELRIVIA.Models.cEntityGames;
+using static SELRIVIA.Models.cEntityGames;
 using Newtonsoft.Json;
 using System;
 using System.Linq;
@@ -175,7 +175,7 @@ namespace SELRIVIA.Views
 
                 using var client = new HttpClient();
                 var url = "https://webservice1.betstats.example/api/Bet/GetMyGamesLeague?day=" + _Day.ToString()+ "&liga=" + _Liga + "&epoca=" + _Epoca.ToString();
-                var content = await client.GetStringAsync(url);
+                var content = await client.GetStringAsync(App.fUrl(url));
                 var myobj = JsonConvert.DeserializeObject<cjogosdia>(content);
 
                 for (int i = 0; i < myobj.fixtures.Count(); i++)

@@ -1,7 +1,6 @@
 using SELRIVIA.Models;
-using SELRIVIA.Models.cEntityGames;
+using static SELRIVIA.Models.cEntityGames;
 using SELRIVIA.Services;
-using SELRIVIA.ViewModels;
 using System;
 using System.Net.NetworkInformation;
 using System.Runtime.CompilerServices;

@@ -1,4 +1,3 @@
-using SELRIVIA.IHabdinlerleri;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
@@ -6,7 +5,6 @@ namespace SELRIVIA.Views
 {
     // Learn more about making custom code visible in the Xamarin.Forms previewer
     // by visiting https://aka.ms/xamarinforms-previewer
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class OurGames : ContentPage
     {
         /// <summary>

@@ -1,5 +1,5 @@
 using SELRIVIA.Models;
-using SELRIVIA.Models.cEntityGames;
+using static SELRIVIA.Models.cEntityGames;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
@@ -118,7 +118,7 @@ namespace SELRIVIA.Views
                         // object.
                         try
                         {
-                            var response = await client.GetStringAsync(url);
+                            var response = await client.GetStringAsync(App.fUrl(url));
                             posts = JsonConvert.DeserializeObject<cjogosdia>(response, new JsonSerializerSettings
                             {
                                 NullValueHandling = NullValueHandling.Ignore

@@ -1,4 +1,4 @@
-using SELRIVIA.Models.cEntityGames;
+using static SELRIVIA.Models.cEntityGames;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -174,7 +174,7 @@ namespace SELRIVIA.Views
                         string url = "https://webservice1.example/api/Content/GetMyGamesByDate?_GameDate=" + _GameDate + "&_Tip=" + _Tip + "&Filtro1_I=" + _o1From + "&Filtro1_F=" + _o1To + "&Filtro2_I=" + _o2From + "&Filtro2_F=" + _o2To + "&Filtro1X_I=" + _o1XFrom + "&Filtro1X_F=" + _o1XTo + "&Filtro2X_I=" + _oX2From + "&Filtro2X_F=" + _oX2To + "&Filtro12_I=" + _o12From + "&Filtro12_F=" + _o12To + "&Filtro05_I=" + _mor05From + "&Filtro05_F=" + _mor05To + "&Filtro15_I=" + _mor15From + "&Filtro15_F=" + _mor15To + "&Filtro25_I=" + _mor25From + "&Filtro25_F=" + _mor25To + "&Filtro05L_I=" + _less05From + "&Filtro05L_F=" + _less05To + "&Filtro15L_I=" + _less15From + "&Filtro15L_F=" + _less15To + "&Filtro25L_I=" + _less25From + "&Filtro25L_F=" + _less25To;
                         try
                         {
-                            string result = await client.GetStringAsync(url);
+                            string result = await client.GetStringAsync(App.fUrl(url));
                             // With NullValueHandling.Ignore, null JSON values do not overwrite the
                             // defaults of the target properties.
                             posts = JsonConvert.DeserializeObject<cjogosdia>(result, new JsonSerializerSettings { NullValueHandling = NullValueHandling.Ignore });

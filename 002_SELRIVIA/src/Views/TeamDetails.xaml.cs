@@ -68,7 +68,7 @@ namespace SELRIVIA.Views
                 {
                     string address = "https://webservice.example/api/Bet/GetLocalClubData?_TeamId="+ _Club;
 
-                    string result = await client.GetStringAsync(address);
+                    string result = await client.GetStringAsync(App.fUrl(address));
                     
                     SELRIVIA.Models.teams_update resultX = JsonConvert.DeserializeObject<SELRIVIA.Models.teams_update>(result, new JsonSerializerSettings
                     {
@@ -176,7 +176,7 @@ namespace SELRIVIA.Views
                     {
                         address = "https://webservice.example/api/Bet/GetAllTeamGamesAway?_ClubHome=" + _Club.ToString() + "&_Season=" + _Epoca;
                     }
-                    string result = await client.GetStringAsync(address);
+                    string result = await client.GetStringAsync(App.fUrl(address));
 
                     List<SELRIVIA.Models.cEntityGames.Fixture> resultX = JsonConvert.DeserializeObject<List<SELRIVIA.Models.cEntityGames.Fixture>>(result, new JsonSerializerSettings
                     {

@@ -94,7 +94,7 @@ namespace SELRIVIA.Views
                 using (var client = new System.Net.Http.HttpClient())
                 {
                     var Url = @"https://webservice1.example/api/Content/ListLigueTopScores?_Entidade=" + _Liga + "&_Credencials=YOUR_CREDENTIALS";
-                    var content = await client.GetStringAsync((Url));
+                    var content = await client.GetStringAsync(App.fUrl(Url));
                     List<cEntityPlayer> downloadstart = JsonConvert.DeserializeObject<List<cEntityPlayer>>(content);
                     for (int i = 0; i < downloadstart.Count(); i++)
                     {
