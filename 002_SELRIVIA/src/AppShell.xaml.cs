@@ -39,6 +39,7 @@ namespace SELRIVIA
                 POS9.Title = "All Sports News";
                 POS7.Title = "About The APP";
                 POS10.Title = "Player Database";
+                POS11.Title = "Other Leagues";
 
 
             }
@@ -55,6 +56,7 @@ namespace SELRIVIA
                 POS9.Title = "Todas las noticias deportivas";
                 POS7.Title = "Acerca de la aplicación";
                 POS10.Title = "Base de datos de jugadores";
+                POS11.Title = "Otras ligas";
             }
 
             // The two conference standings tabs start hidden in the XAML and are shown only when

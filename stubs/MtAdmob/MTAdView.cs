@@ -20,15 +20,38 @@ namespace MarcTron.Plugin.Controls
         public event EventHandler AdsFailedToLoad;
 
         Page _Pagina;
+        Element _Topo;
 
         protected override void OnParentSet()
         {
             base.OnParentSet();
+            fProcurarPagina();
+        }
+
+        // The page may not hold the view's layout yet: the search goes on as the top ancestor
+        // gets its parent.
+        void fProcurarPagina()
+        {
             if (_Pagina != null) return;
-            Element _e = Parent;
-            while (_e != null && !(_e is Page)) _e = _e.Parent;
-            _Pagina = _e as Page;
-            if (_Pagina != null) _Pagina.Appearing += fPaginaApareceu;
+            Element _e = this;
+            while (_e.Parent != null && !(_e is Page)) _e = _e.Parent;
+            if (_Topo != null) _Topo.PropertyChanged -= fTopoMudou;
+            _Topo = null;
+            if (_e is Page _p)
+            {
+                _Pagina = _p;
+                _Pagina.Appearing += fPaginaApareceu;
+            }
+            else
+            {
+                _Topo = _e;
+                _Topo.PropertyChanged += fTopoMudou;
+            }
+        }
+
+        void fTopoMudou(object sender, System.ComponentModel.PropertyChangedEventArgs e)
+        {
+            if (e.PropertyName == nameof(Parent)) fProcurarPagina();
         }
 
         void fPaginaApareceu(object sender, EventArgs e)

@@ -4,8 +4,6 @@ using SELRIVIA.Models;
 using SELRIVIA.Services;
 using Xunit;
 
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 namespace SELRIVIA.Tests
 {
     public class ServicosTests

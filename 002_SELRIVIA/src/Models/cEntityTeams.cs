@@ -17,6 +17,7 @@ namespace SELRIVIA.Models
         public string team_value { get; set; }
         public string team_value_date { get; set; }
         public string team_descri { get; set; }
+        public string cBgColor { get; set; }
 
         public Boolean cErro { get; set; }
         public string cerrodesc { get; set; }

@@ -255,14 +255,14 @@ namespace SELRIVIA.Services
                         i = i + 1;
                     }
 
-                    // The "NA" error fixture is added to _Return, but _Return is then replaced by
-                    // _HandShake. An empty response therefore reaches the caller as an empty list.
+                    // An empty response reaches the caller as one "NA" error fixture, so two clubs
+                    // that never met still give a list with a first row.
                     if (_HandShake.Count() == 0)
                     {
                         var _Erro = new SELRIVIA.Models.cEntityGames.Fixture();
                         _Erro.HasError = true;
                         _Erro.ErrorDescription = "NA";
-                        _Return.Add(_Erro);
+                        _HandShake.Add(_Erro);
                     }
 
                     _Return = _HandShake;
@@ -688,11 +688,12 @@ namespace SELRIVIA.Services
             catch (Exception e)
             {
                 // On failure, the error row is added to the fixtures of the empty result object
-                // created at the start, not to any partly filled response. This assumes the new
-                // cjogosdia has a fixtures list already created.
+                // created at the start, not to any partly filled response; its list is created
+                // here, as a new cjogosdia has none.
                 var _Erro = new SELRIVIA.Models.cEntityGames.Fixture();
                 _Erro.homeTeamName = "Erro";
                 _Erro.ErrorDescription = e.ToString();
+                _Return.fixtures = new List<SELRIVIA.Models.cEntityGames.Fixture>();
                 _Return.fixtures.Add(_Erro);
             }
 

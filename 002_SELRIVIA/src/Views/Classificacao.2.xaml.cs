@@ -28,11 +28,6 @@ namespace SELRIVIA.Views
         private CollectionView ListViewGames;
         private MTAdView myAds;
 
-        public Classificacao()
-        {
-            InitializeComponent();
-        }
-
         /// <summary>
         /// Builds the whole page in code: a tab strip above a standings header and games list, with
         /// a banner ad below.
@@ -330,127 +325,6 @@ namespace SELRIVIA.Views
             pageLayout.Children.Add(myAds);
 
             Content = pageLayout;
-        }
-
-        private async void ListViewGames_SelectionChanged(object sender, SelectionChangedEventArgs e) //CLICK EM JOGOS DA LISTA
-        {
-            // Clearing the selection at the end raises SelectionChanged again with no item; this
-            // return stops that second call from showing the sheet.
-            if (ListViewGames.SelectedItem == null)
-                return;
-
-            string result = await DisplayActionSheet("Você deseja acompanhar o jogo?", "Cancelar", null, "Sim");
-            switch (result)
-            {
-                case "Sim":
-                    // The message reads "Home vs. Away | elapsed: homeGoals - awayGoals", e.g. "A
-                    // vs. B | 67: 2 - 1".
-                    string name = ((RapidApiModels.Components.Fixturemodel)ListViewGames.SelectedItem).Teams.home.Name + " vs. " + ((RapidApiModels.Components.Fixturemodel)ListViewGames.SelectedItem).Teams.away.Name + " | ";
-                    string msg = name + "" + ((RapidApiModels.Components.Fixturemodel)ListViewGames.SelectedItem).Goals.Elapsed + ": " + ((RapidApiModels.Components.Fixturemodel)ListViewGames.SelectedItem).Goals.Home + " - " + ((RapidApiModels.Components.Fixturemodel)ListViewGames.SelectedItem).Goals.Away;
-                    // Not awaited, so the selection is cleared at once and a send failure is not
-                    // caught here.
-                    App.backendServices.SendFollowedGameMessageAsync(msg);
-                    break;
-            }
-
-            // Reset so the same match can be chosen again, since picking an already selected item
-            // raises no event.
-            ListViewGames.SelectedItem = null;
-        }
-
-        private async void _BtnAll_Clicked(object sender, EventArgs e)
-        {
-            try
-            {
-                // Removed first so repeated taps never leave the handler attached more than once.
-                this.Appearing -= Classificacao_Appearing;
-
-                this.Title = PLSelectedModel.Name;
-
-                // Only these two league ids switch the view to the games grid when this tab is
-                // pressed.
-                if (PLSelectedModel.Id == 71 || PLSelectedModel.Id == 72)
-                {
-                    GClassifica.IsVisible = false;
-                    GJogos.IsVisible = true;
-
-                    _BtnGames.BackgroundColor = Color.White;
-                    _BtnGames.TextColor = Color.Black;
-
-                    _BtnAll.BackgroundColor = Color.Black;
-                    _BtnAll.TextColor = Color.White;
-
-                    _BtnHome.BackgroundColor = _BtnAway.BackgroundColor = Color.FromRgb(245, 245, 245);
-                    _BtnHome.TextColor = _BtnAway.TextColor = Color.Black;
-                }
-
-                // Pressing the active tab again does not refill the list.
-                if (_Type == ClassificacaoType.All)
-                    return;
-
-                _Type = ClassificacaoType.All;
-
-                // With no table, or one for another league, filling waits for the next Appearing.
-                if (Leaguetable == null || PLSelectedModel.Id != Leaguetable.LeagueId)
-                {
-                    this.Appearing += Classificacao_Appearing;
-                    return;
-                }
-
-                Preencher(Leaguetable.All);
-
-            }
-            catch (Exception ex)
-            {
-                System.Diagnostics.Debug.WriteLine("" + ex.StackTrace);
-            }
-        }
-
-        private async void _BtnHome_Clicked(object sender, EventArgs e)
-        {
-            GClassifica.IsVisible = true;
-            GJogos.IsVisible = false;
-
-            _BtnHome.BackgroundColor = Color.Black;
-            _BtnHome.TextColor = Color.White;
-
-            _BtnAll.BackgroundColor = _BtnAway.BackgroundColor = Color.FromRgb(245, 245, 245);
-            _BtnAll.TextColor = _BtnAway.TextColor = Color.Black;
-
-            // A repeated tap keeps the current rows; the colours above are still reset.
-            if (_Type == ClassificacaoType.Home)
-                return;
-
-            _Type = ClassificacaoType.Home;
-            // No null check here, unlike the All tab, so Leaguetable must already be loaded.
-            Preencher(Leaguetable.Home);
-        }
-
-        private void _BtnAway_Clicked(object sender, EventArgs e)
-        {
-            // Both grids are hidden, so this tab shows nothing below the buttons.
-            GClassifica.IsVisible = false;
-            GJogos.IsVisible = false;
-
-            _BtnAway.BackgroundColor = Color.Black;
-            _BtnAway.TextColor = Color.White;
-
-            _BtnAll.BackgroundColor = _BtnHome.BackgroundColor = Color.FromRgb(245, 245, 245);
-            _BtnAll.TextColor = _BtnHome.TextColor = Color.Black;
-        }
-
-        private void _BtnGames_Clicked(object sender, EventArgs e)
-        {
-            GClassifica.IsVisible = false;
-            GJogos.IsVisible = true;
-
-            _BtnGames.BackgroundColor = Color.Black;
-            _BtnGames.TextColor = Color.White;
-
-            _BtnAll.BackgroundColor = _BtnHome.BackgroundColor = _BtnAway.BackgroundColor = Color.FromRgb(245, 245, 245);
-            _BtnAll.TextColor = _BtnHome.TextColor = _BtnAway.TextColor = Color.Black;
-
-            ShowGamesAsync();
         }
     }
 }

@@ -3,6 +3,7 @@ using Xamarin.Forms.Xaml;
 
 namespace SELRIVIA.Views {    
     public partial class Classificacao : ContentPage {
+        private class GamesItemTemplate : p { internal Classificacao root; }
         partial class p {
             /// <summary>
             /// Builds one standings row as a view tree: a 38-unit main row plus a 10-unit strip for

@@ -5,6 +5,7 @@ namespace SELRIVIA.Views
 {
     public partial class ClassificacaoMLS1 : ContentPage
     {
+        private object CreateGameTemplate() => new v().LoadDataTemplate();
         private sealed partial class v
         {
             /// <summary>

@@ -14,7 +14,6 @@ namespace SELRIVIA.Views
         //
         // Internal Properties...
         //
-        private Models.ClassificationMLS _X;
 
         //
         // Page Controls...
@@ -42,23 +41,12 @@ namespace SELRIVIA.Views
         //
         // Binding Collection...
         //
-        public List<Grids.ClassificationMLS> items { get; set; } = new List<Grids.ClassificationMLS>();
 
         //
         // Constructor...
         //
         #region CONSTRUCTOR
 
-        public ClassificacaoMLS2()
-        {
-            InitializeComponent();
-
-            // Not awaited: the constructor returns and BindingContext is set while the load is
-            // still pending, so the list starts empty and is filled later.
-            _GetClassification();
-
-            BindingContext = items;
-        }
 
         #endregion
 
@@ -283,187 +271,11 @@ namespace SELRIVIA.Views
 
         #region FUNCTIONS
 
-        private async Task _GetClassification()
-        {
-            // Short pause before the request; _CreateGrid waits another 500 ms, so the first rows
-            // appear no sooner than about one second after the page is built.
-            await Task.Delay(500);
-
-            try
-            {
-                // Parameter index 0 is the same one every filter button uses, so all four views
-                // load the same data.
-                string urlClassification = Services.RestApiService.For().GetParameter(0);
-
-                _X = await Services.RestApiService.For().GetJson<Models.ClassificationMLS>(urlClassification);
-
-                _CreateGrid();
-            }
-            catch (Exception E)
-            {
-                // A failed request or parse is only logged; the page stays without rows.
-                await Services.LogService.SendLog(E.StackTrace.ToString(), "ClassificacaoMLS2/GetClassification");
-            }
-        }
-
-        private async Task _CreateGrid()
-        {
-            await Task.Delay(500);
-
-            int TotalTeam = 0;
-
-            // Throws if result is null; this runs unawaited from the try in _GetClassification, so
-            // the catch there never sees it.
-            int TotalItems = _X.result.Count;
-
-            // Each service row becomes one display row with every value turned into text; an empty
-            // result leaves the list empty but still hides the loading panel.
-            while (TotalItems > TotalTeam)
-            {
-                Grids.ClassificationMLS f = new Grids.ClassificationMLS
-                {
-                    J = _X.result[TotalTeam].G.ToString(),
-                    Team = _X.result[TotalTeam].team,
-                    I = _X.result[TotalTeam].W.ToString(),
-                    E = _X.result[TotalTeam].D.ToString(),
-                    P = _X.result[TotalTeam].points.ToString(),
-                    Gf = _X.result[TotalTeam].GF.ToString(),
-                    Gs = _X.result[TotalTeam].GA.ToString(),
-                    Pos = _X.result[TotalTeam].position.ToString()
-                };
-
-                items.Add(f);
-
-                TotalTeam = TotalTeam + 1;
-            }
-
-            // Re-assigning the same List instance is how the view picks up rows added after
-            // binding, since a plain List raises no change notification.
-            ListViewGames.ItemsSource = items;
-
-            // Hiding the loading panel here means it only goes away once rows have been built.
-            _Loading.IsVisible = false;
-            _Loading.IsEnabled = false;
-        }
 
         #endregion
 
         #region EVENTS
 
-        /// <summary>
-        /// Each filter handler marks its own button black with white text and resets the other
-        /// three to white with black text, then reloads.
-        /// </summary>
-        private async void _BtnAll_Clicked(object sender, EventArgs e)
-        {
-            _BtnAll.BackgroundColor = Color.Black;
-            _BtnAll.TextColor = Color.White;
-
-            _BtnHome.BackgroundColor = Color.White;
-            _BtnHome.TextColor = Color.Black;
-
-            _BtnAway.BackgroundColor = Color.White;
-            _BtnAway.TextColor = Color.Black;
-
-            _BtnGames.BackgroundColor = Color.White;
-            _BtnGames.TextColor = Color.Black;
-
-            string urlClassification = Services.RestApiService.For().GetParameter(0);
-
-            _X = await Services.RestApiService.For().GetJson<Models.ClassificationMLS>(urlClassification);
-
-            // Clearing and re-assigning before _CreateGrid refills the list stops the new rows
-            // being appended after the old ones.
-            items.Clear();
-
-            ListViewGames.ItemsSource = items;
-
-            // Not awaited, and this handler has no try/catch, so an exception from the request
-            // above goes unhandled from an async void.
-            _CreateGrid();
-        }
-
-        private async void _BtnHome_Clicked(object sender, EventArgs e)
-        {
-            _BtnAll.BackgroundColor = Color.White;
-            _BtnAll.TextColor = Color.Black;
-
-            _BtnHome.BackgroundColor = Color.Black;
-            _BtnHome.TextColor = Color.White;
-
-            _BtnAway.BackgroundColor = Color.White;
-            _BtnAway.TextColor = Color.Black;
-
-            _BtnGames.BackgroundColor = Color.White;
-            _BtnGames.TextColor = Color.Black;
-
-            string plyClassification = Services.RestApiService.For().GetParameter(0);
-
-            _X = await Services.RestApiService.For().GetJson<Models.ClassificationMLS>(plyClassification);
-
-            items.Clear();
-
-            ListViewGames.ItemsSource = items;
-
-            _CreateGrid();
-        }
-
-        private async void _BtnAway_Clicked(object sender, EventArgs e)
-        {
-            _BtnAll.BackgroundColor = Color.White;
-            _BtnAll.TextColor = Color.Black;
-
-            _BtnHome.BackgroundColor = Color.White;
-            _BtnHome.TextColor = Color.Black;
-
-            _BtnAway.BackgroundColor = Color.Black;
-            _BtnAway.TextColor = Color.White;
-
-            _BtnGames.BackgroundColor = Color.White;
-            _BtnGames.TextColor = Color.Black;
-
-            string visClassification = Services.RestApiService.For().GetParameter(0);
-
-            _X = await Services.RestApiService.For().GetJson<Models.ClassificationMLS>(visClassification);
-
-            items.Clear();
-
-            ListViewGames.ItemsSource = items;
-
-            _CreateGrid();
-        }
-
-        private async void _BtnGames_Clicked(object sender, EventArgs e)
-        {
-            _BtnAll.BackgroundColor = Color.White;
-            _BtnAll.TextColor = Color.Black;
-
-            _BtnHome.BackgroundColor = Color.White;
-            _BtnHome.TextColor = Color.Black;
-
-            _BtnAway.BackgroundColor = Color.White;
-            _BtnAway.TextColor = Color.Black;
-
-            _BtnGames.BackgroundColor = Color.Black;
-            _BtnGames.TextColor = Color.White;
-
-            string jogosClassification = Services.RestApiService.For().GetParameter(0);
-
-            _X = await Services.RestApiService.For().GetJson<Models.ClassificationMLS>(jogosClassification);
-
-            items.Clear();
-
-            ListViewGames.ItemsSource = items;
-
-            _CreateGrid();
-        }
-
-        private void ListViewGames_SelectionChanged(object sender, SelectionChangedEventArgs e)
-        {
-            // Clearing the selection right away keeps rows from staying highlighted while
-            // SelectionMode stays Single.
-            ListViewGames.SelectedItem = null;
-        }
         #endregion
     }
 }

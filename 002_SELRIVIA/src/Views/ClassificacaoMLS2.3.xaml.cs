@@ -7,13 +7,7 @@ namespace SELRIVIA.Views
 {
 	public partial class ClassificacaoMLS2 : ContentPage
 	{
-		MLSServices mlsService = new MLSServices();
-        
-        public ClassificacaoMLS2 ()
-		{
-			InitializeComponent ();
-		}
-
+		private class ItemTemplateLoader { internal ClassificacaoMLS2 root; internal object LoadDataTemplate() => CreateClassificacaoTemplate().CreateContent(); }
 		static DataTemplate CreateClassificacaoTemplate()
 		{
 			return new DataTemplate(() =>

@@ -49,8 +49,8 @@ namespace SELRIVIA.Views
             _Btn4.BackgroundColor = Color.WhiteSmoke;
             _Btn4.TextColor = Color.Black;
             
-            _Btn2.BackgroundColor = Color.Red;
-            _Btn2.TextColor = Color.White;
+            _Btn2.BackgroundColor = Color.WhiteSmoke;
+            _Btn2.TextColor = Color.Black;
 
             // Only one of the three scroll areas is visible at a time; each tab handler sets all
             // three.
@@ -236,8 +236,8 @@ namespace SELRIVIA.Views
             _Btn1.BackgroundColor = Color.WhiteSmoke;
             _Btn1.TextColor = Color.Black;
             
-            _Btn2.BackgroundColor = Color.WhiteSmoke;
-            _Btn2.TextColor = Color.Black;
+            _Btn3.BackgroundColor = Color.WhiteSmoke;
+            _Btn3.TextColor = Color.Black;
            
             _Btn4.BackgroundColor = Color.WhiteSmoke;
             _Btn4.TextColor = Color.Black;

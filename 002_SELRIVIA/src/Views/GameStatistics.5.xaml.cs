@@ -60,7 +60,7 @@ namespace SELRIVIA.Views {
 				Grid.SetColumnSpan (idBoxView21, 5);
 			}
 			
-			idBoxView21.SetBinding(VisualElement.BackgroundColorProperty, "BgColor");
+			idBoxView21.SetBinding(VisualElement.BackgroundColorProperty, "cBgColor");
 			__ge1.Children.Add(idBoxView21);
 
 			Label idLabel21 = new Label();

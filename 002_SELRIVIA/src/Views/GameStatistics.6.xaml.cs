@@ -14,23 +14,10 @@ namespace SELRIVIA.Views
     public partial class GameStatistics : ContentPage
     {
         /// <summary>
-        /// Kept from the constructor arguments; nothing else in this class reads them.
+        /// The two clubs of the game, set by the constructor; the games buttons read them.
         /// </summary>
-        int homeTeamId;
-        int awayTeamId;
-        public GameStatistics(int fixtureId, int _homeTeamId, int _awayTeamId, string _leagueName)
-        {
-            InitializeComponent();
-
-            homeTeamId = _homeTeamId;
-            awayTeamId = _awayTeamId;
-
-            LoadGameStisticsInfo load = new LoadGameStisticsInfo();
-            // Not awaited, so the constructor returns and sets the league name before the
-            // statistics load.
-            load.GetGameInfoList(fixtureId, _homeTeamId, _awayTeamId);
-            LeagueName.Text = _leagueName;
-        }
+        int _HomeTeamId;
+        int _AwayTeamId;
 
         /// <summary>
         /// Builds one row of the earlier-meetings list; every value comes from bindings on the
@@ -72,7 +59,7 @@ namespace SELRIVIA.Views
                 // Spans all five columns so the rounded background sits behind the whole row;
                 // added first so it draws beneath the labels.
                 Grid.SetColumnSpan(background, 5);
-                background.SetBinding(VisualElement.BackgroundColorProperty, "BgColor");
+                background.SetBinding(VisualElement.BackgroundColorProperty, "cBgColor");
                 matchGrid.Children.Add(background);
 
                 Label matchdayLabel = new Label

@@ -17,29 +17,7 @@ namespace SELRIVIA.Views
         /// One shared template: Xamarin.Forms calls CreateMatchRow once per row, so every row gets
         /// its own set of controls.
         /// </summary>
-        private static readonly DataTemplate MatchRowTemplate = new DataTemplate(CreateMatchRow);
-
-        public GameStatistics()
-        {
-            AdMob.Current.InterstitialAdDismissed += (sender, args) =>
-            {
-            };
-            AdMob.Current.InterstitialAdFailedToLoad += (sender, args) =>
-            {
-            };
-            // Runs on every construction of the page, before any layout, so each visit to this
-            // page asks for an interstitial.
-            AdMob.Current.ShowInterstitial();
-            Shell.SetNavBarIsVisible(this, false);
-            Shell.SetTabBarIsVisible(this, false);
-            // Set before InitializeComponent so the bindings created from the XAML resolve against
-            // this view model right away.
-            BindingContext = new GameStatisticViewModels();
-            InitializeComponent();
-            // titleAlert exists only once InitializeComponent has run, so this line must stay
-            // after it or it throws a NullReferenceException.
-            titleAlert.CornerRadius = new CornerRadius(5);
-        }
+        private static readonly DataTemplate HeadToHeadTemplate = new DataTemplate(CreateMatchRow);
 
         private static object CreateMatchRow()
         {
@@ -75,9 +53,9 @@ namespace SELRIVIA.Views
             var background = new BoxView { CornerRadius = new CornerRadius(5) };
             Grid.SetColumn(background, 0);
             // Spans columns 0 to 4 only, so the two score columns keep no bound background; the
-            // score labels therefore use fixed black text instead of FgColor.
+            // score labels therefore use fixed black text instead of cFrColor.
             Grid.SetColumnSpan(background, 5);
-            background.SetBinding(VisualElement.BackgroundColorProperty, "BgColor");
+            background.SetBinding(VisualElement.BackgroundColorProperty, "cBgColor");
             grid.Children.Add(background);
 
             var dateLabel = new Label
@@ -93,7 +71,7 @@ namespace SELRIVIA.Views
             // silently and the field shows empty, with no exception.
             dateLabel.SetBinding(Label.TextProperty, "_date");
             Grid.SetColumn(dateLabel, 0);
-            dateLabel.SetBinding(Label.TextColorProperty, "FgColor");
+            dateLabel.SetBinding(Label.TextColorProperty, "cFrColor");
             grid.Children.Add(dateLabel);
 
             // The logo bound to logoaway goes in column 2, right after the home name. The logohome

@@ -14,6 +14,48 @@ namespace SELRIVIA.Views
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class GameStatistics : ContentPage
     {
+        int _IdGame;
+        long _IdExterno;
+        string _Ligacode;
+        bool _LoadAllGames;
+        cEntityGameOdds _LocalOdds;
+        cClassificacao _GeneralClassification;
+
+        /// <summary>
+        /// Opened from Next games and Predictions with the game the user chose: its ids and league
+        /// feed every loader of the page.
+        /// </summary>
+        public GameStatistics(cEntityGames.Fixture _Jogo)
+        {
+            InitializeComponent();
+
+            _IdGame = _Jogo.idgame;
+            _IdExterno = _Jogo.idExterno;
+            _HomeTeamId = _Jogo.idcasa;
+            _AwayTeamId = _Jogo.idfora;
+            _Ligacode = _Jogo.liga ?? App._AppLiga;
+
+            ListaJogosCasa.ItemTemplate = new DataTemplate(new bv().LoadDataTemplate);
+            ListaJogosfora.ItemTemplate = new DataTemplate(new MatchRowTemplate().LoadDataTemplate);
+            ListViewTeamHeadToHead.ItemTemplate = HeadToHeadTemplate;
+
+            // Next games fills the score and status as ...alfa and gameBet, Predictions as
+            // ...Alfa and gameStatus.
+            _HomeTeam.Text = _Jogo.homeTeamName;
+            _AwayTeam.Text = _Jogo.awayTeamName;
+            _HomeLogo.Source = _Jogo.logohome;
+            _AwayLogo.Source = _Jogo.logoaway;
+            _HomeGoals.Text = _Jogo.finalgolosmarcadosalfa ?? _Jogo.casagolosmarcadosAlfa;
+            _AwayGoals.Text = _Jogo.finalgolossofridosalfa ?? _Jogo.casagolossofridosAlfa;
+            _DateTime.Text = _Jogo._date + " " + _Jogo._time;
+            _GameStatus.Text = _Jogo.gameStatus ?? _Jogo.gameBet;
+            _Previsao.Text = _Jogo.previsao;
+            _OddPrevisao.Text = _Jogo.textodd;
+            _HometeamGames.Text = _Jogo.homeTeamName;
+            _AwayteamGames.Text = _Jogo.awayTeamName;
+
+            RequestGamesStat(_IdGame, _Ligacode, _HomeTeamId, _AwayTeamId);
+        }
 
         /// <summary>
         /// Fetches the pre-match figures for one fixture, fills the five charts, then always loads

@@ -72,6 +72,21 @@ namespace SELRIVIA.Views
 			LoadGames(1);
 		}
 
+		/// <summary>
+		/// Toggles the filter panel between shown and hidden.
+		/// </summary>
+		private void ToolbarItem_Clicked_2(object sender, EventArgs e)
+		{
+			if (_OddFilter.IsVisible == true)
+			{
+				_OddFilter.IsVisible = false;
+			}
+			else
+			{
+				_OddFilter.IsVisible = true;
+			}
+		}
+
 		private async void Button_Clicked_6(object sender, EventArgs e)
 		{
 			Fixture Info = new Fixture();
@@ -150,17 +165,17 @@ namespace SELRIVIA.Views
 			_Picker1From.SelectedIndex = 0;
 			// Reload only after all pickers are reset; if it ran earlier, the list would be built
 			// from a half-cleared filter.
-			LoadGames(0);
+			LoadGames(1);
 			_OddFilter.IsVisible = false;
 		}
 
 		/// <summary>
-		/// Apply keeps the current picker choices and reloads with mode 0, the same mode the reset
-		/// path uses.
+		/// Apply keeps the current picker choices and reloads with mode 1, the same mode the reset
+		/// path uses: only a fetch sends the ranges.
 		/// </summary>
 		private void Button_Clicked_14(object sender, EventArgs e)
 		{
-			LoadGames(0);
+			LoadGames(1);
 			_OddFilter.IsVisible = false;
 		}
 

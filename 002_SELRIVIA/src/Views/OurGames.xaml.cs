@@ -14,6 +14,10 @@ namespace SELRIVIA.Views
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class OurGames : ContentPage
     {
+        // 0 shows ListViewtodaygames (predictions), 1 ListViewtodaygames2 (odds).
+        int _ModoBet = 0;
+        int _Inicio;
+        bool _LoadFirsttime = true;
 
         /// <summary>
         /// Builds the fixture list for the selected date. 1 fetches from the web service and
@@ -519,7 +523,7 @@ namespace SELRIVIA.Views
                                 posts.fixtures[i].BgOddX2 = "Green";
                                 posts.fixtures[i].FgOddX2 = "Black";
                                 exam_odd1 = int.Parse(posts.fixtures[i].derrotascasa) + int.Parse(posts.fixtures[i].empatescasa);
-                                exam_odd = posts.fixtures[i].Odd12;
+                                exam_odd = posts.fixtures[i].Oddx2;
                                 posts.fixtures[i].textresult = "X2";
                                 posts.fixtures[i].textperc = exam_odd1.ToString();
                                 posts.fixtures[i].textodd = "(" + exam_odd.ToString() + ")";
@@ -546,7 +550,7 @@ namespace SELRIVIA.Views
                                 posts.fixtures[i].BgOdd12 = "Green";
                                 posts.fixtures[i].FgOdd12 = "Black";
                                 exam_odd1 = int.Parse(posts.fixtures[i].vitoriascasa) + int.Parse(posts.fixtures[i].derrotascasa);
-                                exam_odd = posts.fixtures[i].Oddx2;
+                                exam_odd = posts.fixtures[i].Odd12;
                                 posts.fixtures[i].textresult = "12";
                                 posts.fixtures[i].textperc = exam_odd1.ToString();
                                 posts.fixtures[i].textodd = "(" + exam_odd.ToString() + ")";
@@ -752,9 +756,8 @@ namespace SELRIVIA.Views
                 else
                 {
                     await Navigation.PushAsync(new GameStatistics(_TmpJogosdia));
-                    // Only the first list's selection is cleared, even when the selection came
-                    // from ListViewtodaygames2.
-                    ListViewtodaygames.SelectedItem = null;
+                    // The tapped list's selection is cleared, so the same row can be tapped again.
+                    ((CollectionView)sender).SelectedItem = null;
                 }
 
             }

@@ -459,7 +459,7 @@ namespace SELRIVIA.Views
                                 // prediction is a hit when home goals are less than or equal to
                                 // away goals.
                                 _valorperc = (decimal)(int.Parse(posts.fixtures[i].derrotascasa) + int.Parse(posts.fixtures[i].empatescasa));
-                                _oddacertada = posts.fixtures[i].Odd12;
+                                _oddacertada = posts.fixtures[i].Oddx2;
                                 posts.fixtures[i].textresult = "X2";
                                 posts.fixtures[i].textperc = _valorperc.ToString();
                                 posts.fixtures[i].textodd = "(" + _oddacertada.ToString() + ")";
@@ -489,7 +489,7 @@ namespace SELRIVIA.Views
                                 // example 45 + 25 gives "70". The prediction is a hit on any
                                 // result except a draw.
                                 _valorperc = (decimal)(int.Parse(posts.fixtures[i].vitoriascasa) + int.Parse(posts.fixtures[i].derrotascasa));
-                                _oddacertada = posts.fixtures[i].Oddx2;
+                                _oddacertada = posts.fixtures[i].Odd12;
                                 posts.fixtures[i].textresult = "12";
                                 posts.fixtures[i].textperc = _valorperc.ToString();
                                 posts.fixtures[i].textodd = "(" + _oddacertada.ToString() + ")";

@@ -250,7 +250,11 @@ namespace SELRIVIA.Views
                             if (_goalsL > resultX[j].foragolosmarcados)
                             {
                                 resultX[j].corbutao = "Green";
-                                if (App._AppLang != "PT" && App._AppLang != "BR")
+                                if (App._AppLang == "PT" || App._AppLang == "BR")
+                                {
+                                    resultX[j].textodd = "V";
+                                }
+                                else
                                 {
                                     resultX[j].textodd = "W";
                                 }
@@ -487,7 +491,7 @@ namespace SELRIVIA.Views
 
                     if (App._AppLang == "ES")
                     {
-                        await DisplayAlert("ATENCIÓN", "No hay destacados disponibles", "OK");
+                        await DisplayAlert("ATENCIÓN", "No hay resumen disponible", "OK");
                     }
                 }
                 else

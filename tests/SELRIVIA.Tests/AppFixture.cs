@@ -1,0 +1,64 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Microsoft.AspNetCore.Builder;
+using SELRIVIA.Droid;
+using SELRIVIA.Webservice;
+using Xamarin.Forms;
+using Xamarin.Forms.Internals;
+using Xamarin.Forms.Platform.Android;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace SELRIVIA.Tests
+{
+    [CollectionDefinition("App")]
+    public class AppColecao : ICollectionFixture<AppFixture> { }
+
+    // The web service stand-in on a free port of this machine, the app pointed at it, and the
+    // Forms platform stand-in the start command runs on; the app is driven through its text screen.
+    public class AppFixture : IDisposable
+    {
+        static readonly List<string> _Alertas = new List<string>();
+        readonly WebApplication _Servidor;
+
+        public AppFixture()
+        {
+            _Servidor = Servidor.Criar(new[] { "--urls", "http://127.0.0.1:0" });
+            _Servidor.StartAsync().Wait();
+            App._WebService = _Servidor.Urls.First();
+            EcraTexto.Iniciar();
+            MessagingCenter.Subscribe<Page, AlertArguments>(this, Page.AlertSignalName, (p, a) =>
+            {
+                lock (_Alertas) _Alertas.Add(a.Title + ": " + a.Message);
+            });
+        }
+
+        public void Dispose() => _Servidor.StopAsync().Wait();
+
+        // The alerts shown since the last Iniciar or Comando.
+        public static IReadOnlyList<string> Alertas { get { lock (_Alertas) return _Alertas.ToList(); } }
+
+        public static void Executar(Action a) => EcraTexto.NaLinha(a);
+
+        public static T Executar<T>(Func<T> f) => EcraTexto.NaLinha(f);
+
+        // Starts the app through MainActivity, as the start command does; gives the first screen.
+        public static string Iniciar()
+        {
+            lock (_Alertas) _Alertas.Clear();
+            Lancador.Arrancar(typeof(MainActivity).Assembly);
+            return Ecra();
+        }
+
+        public static string Ecra() => EcraTexto.Desenhar();
+
+        public static string Comando(string c)
+        {
+            lock (_Alertas) _Alertas.Clear();
+            string _Erro = EcraTexto.Executar(c);
+            return (_Erro == null ? "" : _Erro + "\n") + Ecra();
+        }
+    }
+}
