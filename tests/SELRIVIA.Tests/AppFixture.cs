@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Net.Http;
 using Microsoft.AspNetCore.Builder;
+using Newtonsoft.Json;
 using SELRIVIA.Droid;
 using SELRIVIA.Webservice;
 using Xamarin.Forms;
@@ -53,6 +55,23 @@ namespace SELRIVIA.Tests
         }
 
         public static string Ecra() => EcraTexto.Desenhar();
+
+        // The elements of type T on the page now shown, in tree order.
+        public static List<T> Elementos<T>() where T : Element => Executar(() =>
+        {
+            var _Lista = new List<T>();
+            void Visitar(Element e)
+            {
+                if (e is T t) _Lista.Add(t);
+                foreach (Element f in ((IElementController)e).LogicalChildren) Visitar(f);
+            }
+            Visitar(Shell.Current.CurrentPage);
+            return _Lista;
+        });
+
+        // What the web service stand-in answers on that path, as the app reads it.
+        public static T Servico<T>(string _Path) => JsonConvert.DeserializeObject<T>(
+            new HttpClient().GetStringAsync(App.fUrl("https://webservice1.example" + _Path)).Result);
 
         public static string Comando(string c)
         {

@@ -9,18 +9,7 @@ namespace SELRIVIA.Tests
     [Collection("App")]
     public class ClassificacaoTests
     {
-        // The elements of type T on the page now shown, in tree order.
-        static List<T> Elementos<T>() where T : Element => AppFixture.Executar(() =>
-        {
-            var _Lista = new List<T>();
-            void Visitar(Element e)
-            {
-                if (e is T t) _Lista.Add(t);
-                foreach (Element f in ((IElementController)e).LogicalChildren) Visitar(f);
-            }
-            Visitar(Shell.Current.CurrentPage);
-            return _Lista;
-        });
+        static List<T> Elementos<T>() where T : Element => AppFixture.Elementos<T>();
 
         static List<Table> Linhas() => ((IEnumerable<Table>)Elementos<CollectionView>()[0].ItemsSource).ToList();
 

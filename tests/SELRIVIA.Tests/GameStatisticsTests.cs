@@ -17,8 +17,7 @@ namespace SELRIVIA.Tests
     [Collection("App")]
     public class GameStatisticsTests
     {
-        static T Servico<T>(string _Path) => JsonConvert.DeserializeObject<T>(
-            new HttpClient().GetStringAsync(App.fUrl("https://webservice1.example" + _Path)).Result);
+        static T Servico<T>(string _Path) => AppFixture.Servico<T>(_Path);
 
         static T Elemento<T>(string _Nome) where T : Element =>
             AppFixture.Executar(() => Shell.Current.CurrentPage.FindByName<T>(_Nome));

@@ -31,24 +31,13 @@ namespace SELRIVIA.Tests
         }
 
         // The rows of the first list on the page now shown.
-        static List<T> Linhas<T>() => AppFixture.Executar(() =>
-        {
-            CollectionView _Lista = null;
-            void Visitar(Element e)
-            {
-                if (_Lista == null && e is CollectionView c) _Lista = c;
-                foreach (Element f in ((IElementController)e).LogicalChildren) Visitar(f);
-            }
-            Visitar(Shell.Current.CurrentPage);
-            return ((IEnumerable<T>)_Lista.ItemsSource).ToList();
-        });
+        static List<T> Linhas<T>() => ((IEnumerable<T>)AppFixture.Elementos<CollectionView>()[0].ItemsSource).ToList();
 
         static string Alertas() => string.Join("\n", AppFixture.Alertas);
 
         static void Abrir(Func<Page> _Pagina) => AppFixture.Executar(() => { Shell.Current.Navigation.PushAsync(_Pagina()); });
 
-        static T Servico<T>(string _Path) => JsonConvert.DeserializeObject<T>(
-            new HttpClient().GetStringAsync(App.fUrl("https://webservice1.example" + _Path)).Result);
+        static T Servico<T>(string _Path) => AppFixture.Servico<T>(_Path);
 
         static void Listrada(IEnumerable<string> _Cores) =>
             Assert.Equal(_Cores.Select((c, i) => i % 2 != 0 ? "#f5f5f5" : "White"), _Cores);
