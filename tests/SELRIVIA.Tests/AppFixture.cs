@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Net;
 using System.Net.Http;
+using System.Net.Sockets;
 using Microsoft.AspNetCore.Builder;
 using Newtonsoft.Json;
 using SELRIVIA.Droid;
@@ -72,6 +74,36 @@ namespace SELRIVIA.Tests
         // What the web service stand-in answers on that path, as the app reads it.
         public static T Servico<T>(string _Path) => JsonConvert.DeserializeObject<T>(
             new HttpClient().GetStringAsync(App.fUrl("https://webservice1.example" + _Path)).Result);
+
+        // Presses the button of that x:Name (or toolbar item "tN") while the app's server takes
+        // connections and never answers, as on a slow network; gives the screen drawn meanwhile,
+        // then lets those fetches fail and waits for the app to settle.
+        public static string Lento(string _Botao)
+        {
+            var _Escuta = new TcpListener(IPAddress.Loopback, 0);
+            string _Servidor = App._WebService;
+            TimeSpan _Limite = EcraTexto.Limite;
+            _Escuta.Start();
+            App._WebService = "http://" + _Escuta.LocalEndpoint;
+            EcraTexto.Limite = TimeSpan.FromSeconds(3);
+            try
+            {
+                Device.BeginInvokeOnMainThread(() =>
+                {
+                    var p = Shell.Current.CurrentPage;
+                    if (_Botao.StartsWith("t")) ((IMenuItemController)p.ToolbarItems[int.Parse(_Botao.Substring(1)) - 1]).Activate();
+                    else ((IButtonController)p.FindByName<Button>(_Botao)).SendClicked();
+                });
+                return Ecra();
+            }
+            finally
+            {
+                App._WebService = _Servidor;
+                _Escuta.Stop();
+                EcraTexto.Limite = _Limite;
+                Ecra();
+            }
+        }
 
         public static string Comando(string c)
         {

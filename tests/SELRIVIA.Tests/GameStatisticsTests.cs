@@ -136,6 +136,10 @@ namespace SELRIVIA.Tests
                 AppFixture.Comando("press Em casa");
                 Assert.All(Itens("ListaJogosfora"), g => Assert.Equal(f.idfora, g.idcasa));
                 Assert.Equal(Servico<List<Fixture>>("/api/Bet/GetHeadToHead?clubHome=" + f.idcasa + "&clubAway=" + f.idfora).Count, Itens("ListViewTeamHeadToHead").Count);
+                // Each crest of a head to head sits beside its own club's name.
+                Assert.All(Itens("ListViewTeamHeadToHead"), g => Assert.Contains(g.homeTeamName + " | <img " + g.logohome + "> | <img " + g.logoaway + "> | " + g.awayTeamName, AppFixture.Ecra()));
+                // On a slow answer the screen stays drawn while a club's games load.
+                Assert.DoesNotContain("main thread is blocked", AppFixture.Lento("_Btn2B"));
 
                 AppFixture.Comando("press Equipa Visitante");
                 Assert.IsType<TeamDetails>(AppFixture.Executar(() => Shell.Current.CurrentPage));

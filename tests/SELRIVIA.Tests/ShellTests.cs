@@ -61,6 +61,10 @@ namespace SELRIVIA.Tests
             _Ecra = AppFixture.Comando("tap 2");
             Assert.IsType<Pagelink>(AppFixture.Executar(() => Shell.Current.CurrentPage));
             Assert.Contains("WebView: " + _News[1].NewsLink, _Ecra);
+
+            // On a slow answer the screen stays drawn while the news load.
+            AppFixture.Comando("back");
+            Assert.DoesNotContain("main thread is blocked", AppFixture.Lento("t1"));
         }
 
         [Fact]
@@ -75,6 +79,10 @@ namespace SELRIVIA.Tests
 
             _Ecra = AppFixture.Comando("tap 1");
             Assert.Contains("WebView: " + _News[0].NewsLink, _Ecra);
+
+            // On a slow answer the screen stays drawn while the news load.
+            AppFixture.Comando("back");
+            Assert.DoesNotContain("main thread is blocked", AppFixture.Lento("t1"));
         }
 
         [Fact]

@@ -55,14 +55,12 @@ namespace SELRIVIA.Services
 
                             myStat = fLoadStatTeam(_HandShake[r].awayTeamName);
 
-                            // A single team missing from the standings ends the whole loop: every
-                            // row before it is decorated, and every row from this one on is
-                            // returned exactly as deserialized, with no position, crest or score
-                            // text.
+                            // A team missing from the standings leaves only its own row as
+                            // deserialized, with no position, crest or score text; the loop goes
+                            // on with the next row.
                             if (myStat == null)
                             {
-                                _Return = _HandShake;
-                                return _Return;
+                                continue;
                             }
 
                             // The position prefix changes the stored team name, so a later lookup
@@ -99,8 +97,7 @@ namespace SELRIVIA.Services
 
                             if (myStat == null)
                             {
-                                _Return = _HandShake;
-                                return _Return;
+                                continue;
                             }
 
                             _HandShake[r].homeTeamName = "(" + myStat.position.ToString() + ") " + _HandShake[r].homeTeamName;
@@ -444,12 +441,13 @@ namespace SELRIVIA.Services
 
             int _Utc = App._utctime;
 
-            // Only PT, BR and EN get a round label. For ES or any other language _Jornada stays
-            // null, and the round text then begins with a space.
+            // PT, BR, EN and ES get a round label. For any other language _Jornada stays null,
+            // and the round text then begins with a space.
             string _Jornada = null;
             if (App._AppLang == "PT") { _Jornada = "Jornada "; }
             if (App._AppLang == "BR") { _Jornada = "Rodada "; }
             if (App._AppLang == "EN") { _Jornada = "Round "; }
+            if (App._AppLang == "ES") { _Jornada = "Jornada "; }
 
             try
             {
@@ -590,10 +588,9 @@ namespace SELRIVIA.Services
                             _HandShake.fixtures[r].TextoBtn2 = "ESTADISTICAS E CUOTAS";
                         }
 
-                        // Taking Substring(0, 2) requires games_percentprev to have at least two
-                        // characters; otherwise it throws and ends the whole call. For example,
-                        // "1"+"0"+" - "+"65.4" gives "10 - 65%".
-                        _HandShake.fixtures[r].textresult = _HandShake.fixtures[r].prevgolosh + _HandShake.fixtures[r].prevgolosa + " - " + _HandShake.fixtures[r].games_percentprev.Substring(0, 2) + "%";
+                        // The percentage shows its whole part. For example, "1"+"0"+" - "+"65.4"
+                        // gives "10 - 65%", and "100.00" gives "100%".
+                        _HandShake.fixtures[r].textresult = _HandShake.fixtures[r].prevgolosh + _HandShake.fixtures[r].prevgolosa + " - " + _HandShake.fixtures[r].games_percentprev.Split('.')[0] + "%";
 
                         // A predicted score of 0 and 0 is treated as "no calculation" and replaces
                         // the text built above.

@@ -352,6 +352,8 @@ namespace SELRIVIA.Services
             }
             catch (Exception er)
             {
+                // Items read before the failure are dropped, so the error entry stands alone.
+                _ListNews.Clear();
                 cEntityNews _News = new cEntityNews();
                 _News.HasError = true;
                 // The full exception text, including the stack trace, is stored in the entry.

@@ -150,9 +150,8 @@ namespace SELRIVIA.Views
             String _Pais = App._AppLiga;
             String _Tema = "";
             String _Pesquisa = "";
-            // .Result blocks the calling thread until ListLastNews returns; Task.Run keeps the
-            // fetch itself off that thread.
-            _News = Task.Run(() => _Classe.ListLastNews(_Pais, _Tema, _Pesquisa)).Result;
+            // Task.Run keeps the fetch off the calling thread, which awaits it without blocking.
+            _News = await Task.Run(() => _Classe.ListLastNews(_Pais, _Tema, _Pesquisa));
 
             // Only the first entry is checked for an error, so the result must contain at least
             // one item, or indexing fails.
@@ -176,10 +175,11 @@ namespace SELRIVIA.Views
 
         /// <summary>
         /// With SelectionMode Single, CurrentSelection holds at most one item. Clearing the
-        /// selection leaves it empty, and [0] then throws.
+        /// selection leaves it empty, and that event is skipped.
         /// </summary>
         void ListNewsGrid_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
+            if (e.CurrentSelection.Count == 0) return;
 
             Services.cNews.cEntityNews _current = new Services.cNews.cEntityNews();
             _current = (Services.cNews.cEntityNews)e.CurrentSelection[0];

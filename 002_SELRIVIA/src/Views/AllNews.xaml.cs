@@ -119,6 +119,9 @@ namespace SELRIVIA.Views
 
         private void ListNewsGrid_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
+            // A cleared selection leaves CurrentSelection empty, and that event is skipped.
+            if (e.CurrentSelection.Count == 0) return;
+
             SELRIVIA.Services.cNews.cEntityNews SelectEntity = new SELRIVIA.Services.cNews.cEntityNews();
 
             // Single selection mode, so the first selected item is the tapped article; it is cast
@@ -143,7 +146,7 @@ namespace SELRIVIA.Views
             ActivityIndicator1.IsRunning = true;
 
             // Yields for one second so the cleared list and running indicator render before the
-            // blocking load below.
+            // load below.
             await Task.Delay(1000);
 
             // LIST NEWS
@@ -157,7 +160,7 @@ namespace SELRIVIA.Views
             string _Pesquisa = "";
 
             // LOAD NEWS
-            FeedList = Task.Run(() => _Classe.ListLastNews(_Pais, _Tema, _Pesquisa)).Result;
+            FeedList = await Task.Run(() => _Classe.ListLastNews(_Pais, _Tema, _Pesquisa));
 
             // CHECK IF NEWS
 

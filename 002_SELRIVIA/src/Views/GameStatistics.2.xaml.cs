@@ -25,18 +25,16 @@ namespace SELRIVIA.Views
             // The classification is handed over before the fetch starts, since GetClubGames runs
             // right after on another thread and may read it.
             _Classe._GeneralClassification = _GeneralClassification;
-            // The fetch runs on a pool thread, but .Result blocks the calling thread until it
-            // finishes. Everything below therefore runs with the whole list already in hand. An
-            // exception thrown inside GetClubGames surfaces here wrapped in an AggregateException.
+            // The fetch runs on a pool thread and is awaited without blocking the calling thread.
+            // Everything below therefore runs with the whole list already in hand.
             var _ResultG = Task.Run(() => _Classe.GetClubGames(_Club, _League, _HomeAway));
-            // From here on this method runs on the caller's thread, which matters because every
-            // label and list below is a UI element.
-            List<Fixture> _Games = _ResultG.Result;
+            // The await comes back on the caller's thread, which matters because every label and
+            // list below is a UI element.
+            List<Fixture> _Games = await _ResultG;
 
-            // Error state is carried by the first element rather than by an exception. An empty
-            // list makes this index throw ArgumentOutOfRangeException before any check runs, so
-            // the service is expected to return at least one item even on failure.
-            if (!_Games[0].HasError)
+            // Error state is carried by the first element rather than by an exception. A club
+            // with no games yet gives an empty list, which is shown as such.
+            if (_Games.Count == 0 || !_Games[0].HasError)
             {
                 // In the mixed list the chosen club may be either side of a fixture, so each game
                 // first checks idcasa against _Club. Only then can home and away goals be read as

@@ -128,9 +128,8 @@ namespace SELRIVIA.Views
         {
             
             Services.cGames _Classe = new Services.cGames();
-            // The call runs on a worker thread and .Result waits for the list before the first
-            // entry is checked.
-            var _teste = Task.Run(() => _Classe.GetClubHeadToHead(_ClubHome, _ClubAway)).Result;
+            // The call runs on a worker thread and is awaited before the first entry is checked.
+            var _teste = await Task.Run(() => _Classe.GetClubHeadToHead(_ClubHome, _ClubAway));
             // Error state is read from the first element only, so the result is expected to hold
             // at least one entry even on failure.
             if (_teste[0].HasError == false)
@@ -261,16 +260,16 @@ namespace SELRIVIA.Views
         /// The odds are requested by _IdExterno, not _IdGame, so this page keeps two separate game
         /// identifiers.
         /// </summary>
-        private void fLoadOdds()
+        private async void fLoadOdds()
         {
             Services.cStats _Classe = new Services.cStats();
             
             // The id is copied to a local first, so the lambda passed to Task.Run uses that copy.
             var _WrkGameId = _IdExterno;
 
-            // The call runs on a worker thread and .Result waits for it; the buttons are filled on
-            // the calling thread afterwards.
-            var _resultado = Task.Run(() => _Classe.GetGameOdds(_WrkGameId)).Result;
+            // The call runs on a worker thread and is awaited; the buttons are filled on the
+            // calling thread afterwards.
+            var _resultado = await Task.Run(() => _Classe.GetGameOdds(_WrkGameId));
             // A null result leaves the button labels and _LocalOdds exactly as they were, so
             // earlier odds stay on screen.
             if (_resultado != null)
@@ -313,8 +312,8 @@ namespace SELRIVIA.Views
 
         private async void _BtHomeWin_Clicked(object sender, EventArgs e)
         {
-            // These handlers read _LocalOdds, which is set only once fLoadOdds has received a
-            // result, so pressing one before then has no odds object to read.
+            // These handlers read _LocalOdds, which holds empty odds until fLoadOdds has
+            // received a result.
             var _OddValue = _LocalOdds.home_win.ToString();
             var _GameId = _IdGame;
         }
@@ -399,7 +398,7 @@ namespace SELRIVIA.Views
 
         private async void _BtDrawHT_Clicked(object sender, EventArgs e)
         {
-            var _OddValue = _LocalOdds.win2xHT.ToString();
+            var _OddValue = _LocalOdds.drawHT.ToString();
             var _GameId = _IdGame;
         }
 

@@ -74,11 +74,11 @@ namespace SELRIVIA.Views
             dateLabel.SetBinding(Label.TextColorProperty, "cFrColor");
             grid.Children.Add(dateLabel);
 
-            // The logo bound to logoaway goes in column 2, right after the home name. The logohome
-            // image goes in column 3.
+            // Each logo sits beside its own team's name: logohome in column 2, right after the
+            // home name, and logoaway in column 3, right before the away name.
             var awayLogo = new Xamarin.Forms.Image();
             awayLogo.SetBinding(Xamarin.Forms.Image.SourceProperty, "logoaway");
-            Grid.SetColumn(awayLogo, 2);
+            Grid.SetColumn(awayLogo, 3);
             grid.Children.Add(awayLogo);
 
             var homeLabel = new Label
@@ -97,7 +97,7 @@ namespace SELRIVIA.Views
 
             var homeLogo = new Xamarin.Forms.Image();
             homeLogo.SetBinding(Xamarin.Forms.Image.SourceProperty, "logohome");
-            Grid.SetColumn(homeLogo, 3);
+            Grid.SetColumn(homeLogo, 2);
             grid.Children.Add(homeLogo);
 
             var awayLabel = new Label

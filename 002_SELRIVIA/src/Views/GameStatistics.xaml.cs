@@ -18,7 +18,7 @@ namespace SELRIVIA.Views
         long _IdExterno;
         string _Ligacode;
         bool _LoadAllGames;
-        cEntityGameOdds _LocalOdds;
+        cEntityGameOdds _LocalOdds = new cEntityGameOdds();
         cClassificacao _GeneralClassification;
 
         /// <summary>
@@ -303,12 +303,11 @@ namespace SELRIVIA.Views
 
 
                     //Grafico 5 Vitorias/Empates/Derrotas Casa
-                    result.vitoriascasa = result.vitoriascasa.Replace(".00", "");
-                    // Strips a ".00" suffix so Int32.Parse accepts the text. Example: "4.00"
-                    // becomes "4". A value such as "4.50" is left as it is and Int32.Parse throws,
-                    // which the catch turns into an alert.
-                    result.empatescasa = result.empatescasa.Replace(".00", "");
-                    result.derrotascasa = result.derrotascasa.Replace(".00", "");
+                    result.vitoriascasa = result.vitoriascasa.Split('.')[0];
+                    // Keeps the whole part so Int32.Parse accepts the text. Example: "4.00" and
+                    // "4.50" become "4".
+                    result.empatescasa = result.empatescasa.Split('.')[0];
+                    result.derrotascasa = result.derrotascasa.Split('.')[0];
                     // Parse uses the current culture; the result feeds the bar height, while the
                     // stripped string is shown as the value label.
                     int _vitoriascasa = Int32.Parse(result.vitoriascasa.ToString());

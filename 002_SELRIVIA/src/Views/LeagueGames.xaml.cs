@@ -308,7 +308,7 @@ namespace SELRIVIA.Views
             {
                 myfixture = (Fixture)e.CurrentSelection[0];
 
-                if (myfixture.LinkSumario == "")
+                if (myfixture.LinkSumario == "" || myfixture.LinkSumario == null)
                 {
                     if (App._AppLang == "PT" || App._AppLang == "BR")
                     {
@@ -320,8 +320,9 @@ namespace SELRIVIA.Views
                     }
                     if (App._AppLang == "ES")
                     {
-                        await DisplayAlert("ATENCIÓN", "No hay destacados disponibles", "OK");
+                        await DisplayAlert("ATENCIÓN", "No hay resumen disponible", "OK");
                     }
+                    ((CollectionView)sender).SelectedItem = null;
                 }
                 else
                 {

@@ -75,9 +75,9 @@ namespace SELRIVIA.Views
 
             cGames _Classe = new cGames();
             cEntityGames.cjogosdia _Temp = new cEntityGames.cjogosdia();
-            // GetNextGames runs on a pool thread, and Result waits here for it to finish before
-            // the list is shown again.
-            _Temp = Task.Run(() => { return _Classe.GetNextGames(); }).Result;
+            // GetNextGames runs on a pool thread, and the await lets the page go on drawing until
+            // it finishes and the list is shown again.
+            _Temp = await Task.Run(() => { return _Classe.GetNextGames(); });
 
             this.ActivityIndicatorPlayer.IsRunning = false;
             this.ListViewtodaygames.IsVisible = true;
@@ -156,9 +156,8 @@ namespace SELRIVIA.Views
 
             string _fsid = null;
 
-            // A null LinkSumario goes to the else branch, where Length throws. ES gets no alert
-            // here.
-            if (_t.LinkSumario =="") {
+            // A null or empty LinkSumario means no summary. ES gets no alert here.
+            if (_t.LinkSumario =="" || _t.LinkSumario == null) {
                 if (App._AppLang == "PT" || App._AppLang == "BR") { await DisplayAlert("ATENÇÃO", "Sem Ficha de jogo Disponivel", "OK"); }
                 if (App._AppLang == "EN") { await DisplayAlert("ATENTION", "No summary available for now", "OK"); }
             }

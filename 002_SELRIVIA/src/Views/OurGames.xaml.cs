@@ -97,6 +97,9 @@ namespace SELRIVIA.Views
                     _tmp_dia = _tmp_dia.Replace("/", "-");
                     _tmp_dia = calendario.Date.ToString("dd-MM-yyyy");
 
+                    // With no cache file yet, this call fetches and writes it.
+                    if (!File.Exists(fileName)) { _LoadDataFromDb = 1; }
+
                     if (_LoadDataFromDb == 1) {
                         // A missing tip is sent to the service as "ALL"; the cache path below has
                         // no such substitution and its case labels are compared with exact casing.
@@ -117,9 +120,8 @@ namespace SELRIVIA.Views
                             _strSelTo9 + "&Filtro15L_I=" + _strSelFrom10 + "&Filtro15L_F=" + _strSelTo10 + "&Filtro25L_I=" +
                             _strSelFrom11 + "&Filtro25L_F=" + _strSelTo11 + "&_Utc=" + App._utctime;
 
-                        // A failed request or bad JSON is swallowed here, leaving posts as a fresh
-                        // cjogosdia; the code after this point then reads posts.fixtures from that
-                        // object.
+                        // A failed request or bad JSON goes on to the outer catch, which shows
+                        // it.
                         try
                         {
                             var response = await client.GetStringAsync(App.fUrl(url));
@@ -130,15 +132,14 @@ namespace SELRIVIA.Views
                         }
                         catch (Exception ex)
                         {
-
+                            throw;
                         }
 
                     }
                     else
                     {
-                        // With no cache file a fetch is started, but it is not awaited, and this
-                        // call carries on with an empty posts, so two loads can run together and
-                        // the later one decides what the list shows.
+                        // The cache file was checked above; a separate fetch is started only if
+                        // it went missing since.
                         if (!File.Exists(fileName))
                         {
                            LoadGames(1);
@@ -252,8 +253,8 @@ namespace SELRIVIA.Views
                     exam_odd1 = 0;
                     exam_odd2 = 0;
 
-                    // Throws if posts.fixtures is null, for example after a failed fetch; the
-                    // outer catch then just clears the busy state.
+                    // Throws if posts.fixtures is null, for example when the answer holds no
+                    // fixtures; the outer catch then clears the busy state and shows the error.
                     int _CountGames = posts.fixtures.Count();
 
                     if (posts.fixtures.Count() > 0)
@@ -348,16 +349,13 @@ namespace SELRIVIA.Views
                                 posts.fixtures[i].imagem = posts.fixtures[i].contry_img;
                             }
 
-                            // The percentages come as text like "45.00"; removing ".00" leaves
-                            // "45" so int.Parse below accepts it. A value like "45.50" is left as
-                            // it is and int.Parse throws on it, which ends the whole load.
-                            posts.fixtures[i].vitoriascasa = posts.fixtures[i].vitoriascasa.Replace(".00", "");
-                            posts.fixtures[i].empatescasa = posts.fixtures[i].empatescasa.Replace(".00", "");
-                            posts.fixtures[i].derrotascasa = posts.fixtures[i].derrotascasa.Replace(".00", "");
+                            // The percentages come as text like "45.00"; keeping the whole part
+                            // leaves "45" so int.Parse below accepts it, and "45.50" gives "45".
+                            posts.fixtures[i].vitoriascasa = posts.fixtures[i].vitoriascasa.Split('.')[0];
+                            posts.fixtures[i].empatescasa = posts.fixtures[i].empatescasa.Split('.')[0];
+                            posts.fixtures[i].derrotascasa = posts.fixtures[i].derrotascasa.Split('.')[0];
 
                             // Alternate row shading: odd indexes are light grey, even ones white.
-                            // All the BgOdd values set here are overwritten with "Black" a few
-                            // lines further down.
                             if (i % 2 != 0)
                             {
                                 posts.fixtures[i].cBgColor = "#f5f5f5";
@@ -416,20 +414,21 @@ namespace SELRIVIA.Views
                             posts.fixtures[i].gameResult = posts.fixtures[i].finalgolosmarcados.ToString() + "-" + posts.fixtures[i].finalgolossofridos.ToString();
                             exam_odd = 0;
 
-                            // Resets every odd cell and the prediction colour to black before the
-                            // branch matching the tip highlights one of them.
+                            // Resets every odd cell to black text on the row's background, and
+                            // the prediction colour to black, before the branch matching the tip
+                            // highlights one of them.
                             posts.fixtures[i].FgOdd1 = "Black";
                             posts.fixtures[i].FgOdd1X = "Black";
                             posts.fixtures[i].FgOdd12 = "Black";
                             posts.fixtures[i].FgOdd2 = "Black";
                             posts.fixtures[i].FgOddX = "Black";
                             posts.fixtures[i].FgOddX2 = "Black";
-                            posts.fixtures[i].BgOdd1 = "Black";
-                            posts.fixtures[i].BgOdd1X = "Black";
-                            posts.fixtures[i].BgOdd12 = "Black";
-                            posts.fixtures[i].BgOdd2 = "Black";
-                            posts.fixtures[i].BgOddX = "Black";
-                            posts.fixtures[i].BgOddX2 = "Black";
+                            posts.fixtures[i].BgOdd1 = posts.fixtures[i].cBgColor;
+                            posts.fixtures[i].BgOdd1X = posts.fixtures[i].cBgColor;
+                            posts.fixtures[i].BgOdd12 = posts.fixtures[i].cBgColor;
+                            posts.fixtures[i].BgOdd2 = posts.fixtures[i].cBgColor;
+                            posts.fixtures[i].BgOddX = posts.fixtures[i].cBgColor;
+                            posts.fixtures[i].BgOddX2 = posts.fixtures[i].cBgColor;
                             posts.fixtures[i].FgPrevisao = "Black";
 
                             // Each branch below handles one prediction. textperc adds up the
@@ -652,6 +651,7 @@ namespace SELRIVIA.Views
             {
                 ActivityIndicator1.IsRunning = false;
                 this.IsBusy = false;
+                await DisplayAlert("ATENÇÃO", ex.ToString(), "OK");
             }
             finally
             {

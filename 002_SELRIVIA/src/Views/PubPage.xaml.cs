@@ -180,7 +180,11 @@ namespace SELRIVIA.Views
                             posts = JsonConvert.DeserializeObject<cjogosdia>(result, new JsonSerializerSettings { NullValueHandling = NullValueHandling.Ignore });
                         }
                         catch (Exception ex)
-                        {}
+                        {
+                            // A failed request or bad JSON goes on to the outer catch, which
+                            // shows it.
+                            throw;
+                        }
                     }
                     else
                     {
@@ -269,14 +273,12 @@ namespace SELRIVIA.Views
                                 posts.fixtures[i].imagem = posts.fixtures[i].contry_img;
                             }
 
-                            // The percentages arrive as decimal text, such as "45.00". Removing
-                            // ".00" lets the int.Parse calls below succeed ("45.00" becomes "45").
-                            // A value such as "45.50" is left unchanged, int.Parse throws
-                            // FormatException, and the outer catch ends the load with the list
-                            // still empty.
-                            posts.fixtures[i].vitoriascasa = posts.fixtures[i].vitoriascasa.Replace(".00", "");
-                            posts.fixtures[i].empatescasa = posts.fixtures[i].empatescasa.Replace(".00", "");
-                            posts.fixtures[i].derrotascasa = posts.fixtures[i].derrotascasa.Replace(".00", "");
+                            // The percentages arrive as decimal text, such as "45.00". Keeping
+                            // the whole part lets the int.Parse calls below succeed ("45.00" and
+                            // "45.50" become "45").
+                            posts.fixtures[i].vitoriascasa = posts.fixtures[i].vitoriascasa.Split('.')[0];
+                            posts.fixtures[i].empatescasa = posts.fixtures[i].empatescasa.Split('.')[0];
+                            posts.fixtures[i].derrotascasa = posts.fixtures[i].derrotascasa.Split('.')[0];
 
                             // Rows alternate between a light grey and white background, with odd
                             // indices getting the grey.
@@ -340,20 +342,21 @@ namespace SELRIVIA.Views
                             posts.fixtures[i].gameResult = posts.fixtures[i].finalgolosmarcados.ToString() + "-" + posts.fixtures[i].finalgolossofridos.ToString();
                             _oddacertada = 0.0M;
 
-                            // All odd cells and the prediction text start as Black, so only the
-                            // block that matches the prediction changes a colour.
+                            // All odd cells start as Black text on the row's background, and the
+                            // prediction text as Black, so only the block that matches the
+                            // prediction changes a colour.
                             posts.fixtures[i].FgOdd1 = "Black";
                             posts.fixtures[i].FgOdd1X = "Black";
                             posts.fixtures[i].FgOdd12 = "Black";
                             posts.fixtures[i].FgOdd2 = "Black";
                             posts.fixtures[i].FgOddX = "Black";
                             posts.fixtures[i].FgOddX2 = "Black";
-                            posts.fixtures[i].BgOdd1 = "Black";
-                            posts.fixtures[i].BgOdd1X = "Black";
-                            posts.fixtures[i].BgOdd12 = "Black";
-                            posts.fixtures[i].BgOdd2 = "Black";
-                            posts.fixtures[i].BgOddX = "Black";
-                            posts.fixtures[i].BgOddX2 = "Black";
+                            posts.fixtures[i].BgOdd1 = posts.fixtures[i].cBgColor;
+                            posts.fixtures[i].BgOdd1X = posts.fixtures[i].cBgColor;
+                            posts.fixtures[i].BgOdd12 = posts.fixtures[i].cBgColor;
+                            posts.fixtures[i].BgOdd2 = posts.fixtures[i].cBgColor;
+                            posts.fixtures[i].BgOddX = posts.fixtures[i].cBgColor;
+                            posts.fixtures[i].BgOddX2 = posts.fixtures[i].cBgColor;
                             posts.fixtures[i].FgPrevisao = "Black";
 
                             //1
@@ -548,7 +551,7 @@ namespace SELRIVIA.Views
 
                     // The list is assigned only after every row has been formatted. An exception
                     // inside the loop skips this line, so the list stays empty after being cleared
-                    // at the start of the method.
+                    // at the start of the method, and the catch below shows the error.
                     ListViewtodaygames.ItemsSource = posts.fixtures;
                 }
             }
@@ -556,6 +559,7 @@ namespace SELRIVIA.Views
             {
                 ActivityIndicator1.IsRunning = false;
                 IsBusy = false;
+                await DisplayAlert("ATENÇÃO", ex.ToString(), "OK");
             }
             finally
             {
@@ -609,7 +613,7 @@ namespace SELRIVIA.Views
             _Picker1To.SelectedIndex = 0;
             _Picker1From.SelectedIndex = 0;
 
-            LoadGames(0);
+            LoadGames(1);
             _OddFilter.IsVisible = false;
         }
         #endregion
@@ -620,7 +624,7 @@ namespace SELRIVIA.Views
         /// </summary>
         private void Button_Clicked_14(object sender, EventArgs e)
         {
-            LoadGames(0);
+            LoadGames(1);
             _OddFilter.IsVisible = false;
         }
         #endregion

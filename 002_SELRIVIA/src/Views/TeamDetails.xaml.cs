@@ -493,6 +493,7 @@ namespace SELRIVIA.Views
                     {
                         await DisplayAlert("ATENCIÓN", "No hay resumen disponible", "OK");
                     }
+                    ListViewClubGames.SelectedItem = null;
                 }
                 else
                 {
