@@ -13,7 +13,7 @@ using Fixture = SELRIVIA.Models.cEntityGames.Fixture;
 
 namespace SELRIVIA.Tests
 {
-    // The game statistics page (issue 8), opened as the user opens it, against the web service stand-in.
+    // The game statistics page, opened as the user opens it, against the web service stand-in.
     [Collection("App")]
     public class GameStatisticsTests
     {

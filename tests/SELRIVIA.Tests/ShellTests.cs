@@ -13,7 +13,7 @@ using Fixture = SELRIVIA.Models.cEntityGames.Fixture;
 
 namespace SELRIVIA.Tests
 {
-    // The shell's tabs and the pages they open (issue 4), through the text screen and the web service stand-in.
+    // The shell's tabs and the pages they open, through the text screen and the web service stand-in.
     [Collection("App")]
     public class ShellTests
     {
