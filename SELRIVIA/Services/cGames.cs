@@ -51,9 +51,7 @@ namespace SELRIVIA.Services
                         // fields. Either way the crest goes into logoaway.
                         if (_HomeAway == 1 || _HomeAway == 4)
                         {
-                            Models.Table myStat = new Table();
-
-                            myStat = fLoadStatTeam(_HandShake[r].awayTeamName);
+                            Models.Table myStat = fLoadStatTeam(_HandShake[r].awayTeamName);
 
                             // A team missing from the standings leaves only its own row as
                             // deserialized, with no position, crest or score text; the loop goes
@@ -91,9 +89,7 @@ namespace SELRIVIA.Services
                         }
                         else
                         {
-                            Models.Table myStat = new Table();
-
-                            myStat = fLoadStatTeam(_HandShake[r].homeTeamName);
+                            Models.Table myStat = fLoadStatTeam(_HandShake[r].homeTeamName);
 
                             if (myStat == null)
                             {

@@ -17,9 +17,7 @@ namespace SELRIVIA.Services
             cEntityGameOdds _Return = new cEntityGameOdds();
 
 
-            string link = null;
-
-            link = "https://api.example/api/Content/GetGameOdds?_GameId="+_GameId.ToString()+"&_Credentials=YOUR_API_CREDENTIALS";
+            string link = "https://api.example/api/Content/GetGameOdds?_GameId="+_GameId.ToString()+"&_Credentials=YOUR_API_CREDENTIALS";
 
             try
             {
