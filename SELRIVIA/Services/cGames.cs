@@ -182,12 +182,12 @@ namespace SELRIVIA.Services
             return _Return;
         }
 
-        Models.Table fLoadStatTeam(string _TeamId)
+        Models.Table fLoadStatTeam(string _TeamName)
         {
             // Returns null when no standings row has a team name equal to the argument; the match
             // is exact and case-sensitive. Throws if the classification, its standings or its
             // table is null, which the callers' catch blocks turn into an error fixture.
-            return _GeneralClassification.standings.table.FirstOrDefault(r => r.team.name == _TeamId);
+            return _GeneralClassification.standings.table.FirstOrDefault(r => r.team.name == _TeamName);
         }
 
         public async System.Threading.Tasks.Task<List<SELRIVIA.Models.cEntityGames.Fixture>> GetClubHeadToHead(int _ClubeHome, int _ClubAway)
