@@ -25,10 +25,10 @@ namespace SELRIVIA.Common
             // Stores the league id before the request, so it is saved even if the download fails.
             Preferences.Set(Constant.LAST_LEAGUE_ID, leagueId);
             string url = "https://api-football-v1.p.rapidapi.com/v2/leagueTable/" + year + "/" + leagueId;
-            IEnumerable<Ranking> playerList = await Download.GetDataFromFootballApi<RankingsModel>(url);
-            if (playerList == null) return 0;
+            IEnumerable<Ranking> rankingList = await Download.GetDataFromFootballApi<RankingsModel>(url);
+            if (rankingList == null) return 0;
 
-            foreach (Ranking team in playerList)
+            foreach (Ranking team in rankingList)
             {
                 Rankings.Add(team);
             }

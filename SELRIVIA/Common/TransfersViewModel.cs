@@ -27,9 +27,9 @@ namespace SELRIVIA.Common
             IEnumerable<Player> transferList = await Download.GetDataFromFootballApi<TransfersModel>(base_url);
             if (transferList == null) return 0;
 
-            foreach (Player team in transferList)
+            foreach (Player transfer in transferList)
             {
-                League.Add(team);
+                League.Add(transfer);
             }
             return 1;
         }

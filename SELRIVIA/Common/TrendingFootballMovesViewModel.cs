@@ -28,9 +28,9 @@ namespace SELRIVIA.Common
             IEnumerable<Item> feedList = await Download.GetData<FootballFeedsModel>(base_url);
             if (feedList == null) return 0;
 
-            foreach (Item team in feedList)
+            foreach (Item article in feedList)
             {
-                TrendingFootballMoves.Add(team);
+                TrendingFootballMoves.Add(article);
             }
             return 1;
         }
