@@ -145,13 +145,12 @@ namespace SELRIVIA.Views
             await Task.Delay(1000);
 
             Services.cNews _Classe = new Services.cNews();
-            List<Services.cNews.cEntityNews> _News = new List<Services.cNews.cEntityNews>();
 
             String _Pais = App._AppLiga;
             String _Tema = "";
             String _Pesquisa = "";
             // Task.Run keeps the fetch off the calling thread, which awaits it without blocking.
-            _News = await Task.Run(() => _Classe.ListLastNews(_Pais, _Tema, _Pesquisa));
+            List<Services.cNews.cEntityNews> _News = await Task.Run(() => _Classe.ListLastNews(_Pais, _Tema, _Pesquisa));
 
             // Only the first entry is checked for an error, so the result must contain at least
             // one item, or indexing fails.
@@ -181,8 +180,7 @@ namespace SELRIVIA.Views
         {
             if (e.CurrentSelection.Count == 0) return;
 
-            Services.cNews.cEntityNews _current = new Services.cNews.cEntityNews();
-            _current = (Services.cNews.cEntityNews)e.CurrentSelection[0];
+            Services.cNews.cEntityNews _current = (Services.cNews.cEntityNews)e.CurrentSelection[0];
 
             Navigation.PushAsync(new Pagelink(_current.NewsLink));
 

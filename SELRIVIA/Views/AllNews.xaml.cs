@@ -122,11 +122,9 @@ namespace SELRIVIA.Views
             // A cleared selection leaves CurrentSelection empty, and that event is skipped.
             if (e.CurrentSelection.Count == 0) return;
 
-            SELRIVIA.Services.cNews.cEntityNews SelectEntity = new SELRIVIA.Services.cNews.cEntityNews();
-
             // Single selection mode, so the first selected item is the tapped article; it is cast
             // to the news entity type.
-            SelectEntity = (SELRIVIA.Services.cNews.cEntityNews)e.CurrentSelection[0];
+            SELRIVIA.Services.cNews.cEntityNews SelectEntity = (SELRIVIA.Services.cNews.cEntityNews)e.CurrentSelection[0];
             Navigation.PushAsync(new Pagelink(SelectEntity.NewsLink));
 
         }
@@ -151,7 +149,6 @@ namespace SELRIVIA.Views
 
             // LIST NEWS
             SELRIVIA.Services.cNews _Classe = new SELRIVIA.Services.cNews();
-            List<SELRIVIA.Services.cNews.cEntityNews> FeedList = new List<SELRIVIA.Services.cNews.cEntityNews>();
             // Competição para buscar notícias
             string _Pais = App._AppLiga;
             // Fixed topic; only the league code varies between pages, and the search text stays
@@ -160,7 +157,7 @@ namespace SELRIVIA.Views
             string _Pesquisa = "";
 
             // LOAD NEWS
-            FeedList = await Task.Run(() => _Classe.ListLastNews(_Pais, _Tema, _Pesquisa));
+            List<SELRIVIA.Services.cNews.cEntityNews> FeedList = await Task.Run(() => _Classe.ListLastNews(_Pais, _Tema, _Pesquisa));
 
             // CHECK IF NEWS
 

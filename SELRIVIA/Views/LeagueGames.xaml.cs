@@ -250,17 +250,11 @@ namespace SELRIVIA.Views
         {
 
 
-            var button = new ImageButton();
-
-
-
             ImageButton ibutton = (ImageButton)sender;
 
 
-            Fixture wrkitem = new Fixture();
-
             // The BindingContext is the Fixture of the row that holds the button.
-            wrkitem = (Fixture)ibutton.BindingContext;
+            Fixture wrkitem = (Fixture)ibutton.BindingContext;
 
 
             if (wrkitem.Linkvideo != "")

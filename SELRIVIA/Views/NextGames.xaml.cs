@@ -74,10 +74,9 @@ namespace SELRIVIA.Views
             await Task.Delay(1000);
 
             cGames _Classe = new cGames();
-            cEntityGames.cjogosdia _Temp = new cEntityGames.cjogosdia();
             // GetNextGames runs on a pool thread, and the await lets the page go on drawing until
             // it finishes and the list is shown again.
-            _Temp = await Task.Run(() => { return _Classe.GetNextGames(); });
+            cEntityGames.cjogosdia _Temp = await Task.Run(() => { return _Classe.GetNextGames(); });
 
             this.ActivityIndicatorPlayer.IsRunning = false;
             this.ListViewtodaygames.IsVisible = true;
@@ -86,12 +85,10 @@ namespace SELRIVIA.Views
 
         private async void ImageButton_Clicked(object sender, EventArgs e)
         {
-            ImageButton ii = new ImageButton();
-            ii = (ImageButton)sender;
-            cEntityGames.Fixture _t = new cEntityGames.Fixture();
+            ImageButton ii = (ImageButton)sender;
             // The sender's BindingContext is the Fixture bound to this row by the item template.
             // The cast throws if it is anything else.
-            _t = ((cEntityGames.Fixture)ii.BindingContext);
+            cEntityGames.Fixture _t = ((cEntityGames.Fixture)ii.BindingContext);
 
             // Only an empty string takes the alert branch. A null link enters the try, where new
             // Uri throws and the catch drops it, so nothing opens.
@@ -128,10 +125,8 @@ namespace SELRIVIA.Views
         async void Button_Clicked(object sender, EventArgs e)
         {
 
-            Button _btn = new Button();
-            _btn = (Button)sender;
-            cEntityGames.Fixture _t = new cEntityGames.Fixture();
-            _t = ((cEntityGames.Fixture)_btn.BindingContext);
+            Button _btn = (Button)sender;
+            cEntityGames.Fixture _t = ((cEntityGames.Fixture)_btn.BindingContext);
 
             // An idExterno of zero means no statistics. Only nonzero ids open GameStatistics.
             if (_t.idExterno == 0)
@@ -149,10 +144,8 @@ namespace SELRIVIA.Views
 
         private async void Button_Clicked_1(object sender, EventArgs e)
         {
-            Button _btn = new Button();
-            _btn = (Button)sender;
-            cEntityGames.Fixture _t = new cEntityGames.Fixture();
-            _t = ((cEntityGames.Fixture)_btn.BindingContext);
+            Button _btn = (Button)sender;
+            cEntityGames.Fixture _t = ((cEntityGames.Fixture)_btn.BindingContext);
 
             string _fsid = null;
 

@@ -434,11 +434,9 @@ namespace SELRIVIA.Views
 
         private async void ImageButton_Clicked(object sender, EventArgs e)
         {
-            ImageButton _element = new ImageButton();
-            _element = (ImageButton)sender;
-            Fixture _fixture = new Fixture();
+            ImageButton _element = (ImageButton)sender;
             // The button's binding context is the Fixture of its row, as set in the item template.
-            _fixture = (Fixture)_element.BindingContext;
+            Fixture _fixture = (Fixture)_element.BindingContext;
 
             // An empty value, null or "X" means there is no video. Anything else must parse as an
             // absolute URI, or the Uri constructor throws.
