@@ -473,9 +473,9 @@ namespace SELRIVIA.Views
             // this check skips that case.
             if (e.CurrentSelection.Count > 0)
             {
-                Fixture lithome = (Fixture)e.CurrentSelection[0];
+                Fixture _fixture = (Fixture)e.CurrentSelection[0];
 
-                if (lithome.LinkSumario == "" || lithome.LinkSumario == null)
+                if (_fixture.LinkSumario == "" || _fixture.LinkSumario == null)
                 {
                     if (App._AppLang == "PT" || App._AppLang == "BR")
                     {
@@ -495,38 +495,38 @@ namespace SELRIVIA.Views
                 }
                 else
                 {
-                    string sync = lithome.LinkSumario;
-                    string sync1 = null;
+                    string _fsid = _fixture.LinkSumario;
+                    string _link = null;
                     // The "g_1_" prefix is removed before the id is placed in the summary URL.
-                    if (sync.Contains("g_1_"))
+                    if (_fsid.Contains("g_1_"))
                     {
-                        sync = sync.Replace("g_1_", "");
+                        _fsid = _fsid.Replace("g_1_", "");
                     }
 
-                    // Each language gets its own regional site and path. For any other code, sync1
+                    // Each language gets its own regional site and path. For any other code, _link
                     // stays null.
                     if (App._AppLang == "PT")
                     {
-                        sync1 = "https://www.flashscore.pt/jogo/" + sync+ "/#/sumario-do-jogo/sumario-do-jogo";
+                        _link = "https://www.flashscore.pt/jogo/" + _fsid+ "/#/sumario-do-jogo/sumario-do-jogo";
                         
                     }
 
                     if (App._AppLang == "BR")
                     {
-                        sync1 = "https://www.flashscore.com.br/jogo/" + sync+ "/#/resumo-de-jogo/resumo-de-jogo";
+                        _link = "https://www.flashscore.com.br/jogo/" + _fsid+ "/#/resumo-de-jogo/resumo-de-jogo";
                     }
 
                     if (App._AppLang == "EN")
                     {
-                       sync1 = "https://www.flashscore.com/match/" + sync + "/#/match-summary/match-summary";
+                       _link = "https://www.flashscore.com/match/" + _fsid + "/#/match-summary/match-summary";
                     }
 
                     if (App._AppLang == "ES")
                     {
-                       sync1 = "https://www.flashscore.es/partido/" + sync + "/#/resumen-del-partido";
+                       _link = "https://www.flashscore.es/partido/" + _fsid + "/#/resumen-del-partido";
                     }
 
-                    await Navigation.PushAsync(new Pagelink(sync1), true);
+                    await Navigation.PushAsync(new Pagelink(_link), true);
                     // Clearing the selection lets the same row be tapped again after returning
                     // from the link page.
                     ListViewClubGames.SelectedItem = null;
