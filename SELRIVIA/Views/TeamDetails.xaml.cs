@@ -32,23 +32,23 @@ namespace SELRIVIA.Views
             if (App._AppLang == "PT")
             {
                 _BtnGames.Text = "TUDO";
-                _BtnPlayer.Text = "CASA";
+                _BtnGamesHome.Text = "CASA";
                 _BtnGamesAway.Text = "FORA";
-                _BtnGamesAwayX.Text = "PLANTEL";
+                _BtnPlayers.Text = "PLANTEL";
             }
             if(App._AppLang == "EN")
             {
                 _BtnGames.Text = "ALL";
-                _BtnPlayer.Text = "HOME";
+                _BtnGamesHome.Text = "HOME";
                 _BtnGamesAway.Text = "AWAY";
-                _BtnGamesAwayX.Text = "PLAYERS";
+                _BtnPlayers.Text = "PLAYERS";
             }
             if (App._AppLang == "ES")
             {
                 _BtnGames.Text = "TODOS";
-                _BtnPlayer.Text = "EN CASA";
+                _BtnGamesHome.Text = "EN CASA";
                 _BtnGamesAway.Text = "FUERA";
-                _BtnGamesAwayX.Text = "JUGADORES";
+                _BtnPlayers.Text = "JUGADORES";
             }
             _PubClubId = _TeamId;
             // Both loads start without being awaited, so the fixture list and the club header fill
@@ -122,11 +122,11 @@ namespace SELRIVIA.Views
 
         }
 
-        private void _BtnPlayer_Clicked(object sender, EventArgs e)
+        private void _BtnGamesHome_Clicked(object sender, EventArgs e)
         {
             listajogos.IsVisible = true;
-            _BtnPlayer.BackgroundColor = Color.DeepSkyBlue;
-            _BtnPlayer.TextColor = Color.White;
+            _BtnGamesHome.BackgroundColor = Color.DeepSkyBlue;
+            _BtnGamesHome.TextColor = Color.White;
             _BtnGames.BackgroundColor = Color.WhiteSmoke;
             _BtnGames.TextColor = Color.Black;
             _BtnGamesAway.BackgroundColor = Color.WhiteSmoke;
@@ -142,8 +142,8 @@ namespace SELRIVIA.Views
             // fixture list.
             listajogos.IsVisible = false;
             cabecalho2.IsVisible = true;
-            _BtnPlayer.BackgroundColor = Color.WhiteSmoke;
-            _BtnPlayer.TextColor = Color.Black;
+            _BtnGamesHome.BackgroundColor = Color.WhiteSmoke;
+            _BtnGamesHome.TextColor = Color.Black;
             _BtnGames.BackgroundColor = Color.DeepSkyBlue;
             _BtnGames.TextColor = Color.White;
             _BtnGamesAway.BackgroundColor = Color.WhiteSmoke;
@@ -414,8 +414,8 @@ namespace SELRIVIA.Views
 
         private void _BtnGamesAway_Clicked(object sender, EventArgs e)
         {
-            _BtnPlayer.BackgroundColor = Color.WhiteSmoke;
-            _BtnPlayer.TextColor = Color.Black;
+            _BtnGamesHome.BackgroundColor = Color.WhiteSmoke;
+            _BtnGamesHome.TextColor = Color.Black;
             _BtnGames.BackgroundColor = Color.WhiteSmoke;
             _BtnGames.TextColor = Color.Black;
             _BtnGamesAway.BackgroundColor = Color.DeepSkyBlue;
@@ -425,7 +425,7 @@ namespace SELRIVIA.Views
             LoadGames(_PubClubId,2023, 3);
         }
 
-        private async void _BtnGamesAwayX_Clicked(object sender, EventArgs e)
+        private async void _BtnPlayers_Clicked(object sender, EventArgs e)
         {
             // The page title, which is set to the club name once the club data has loaded, is
             // passed on to the squad page.
