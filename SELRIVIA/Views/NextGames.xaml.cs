@@ -85,10 +85,10 @@ namespace SELRIVIA.Views
 
         private async void ImageButton_Clicked(object sender, EventArgs e)
         {
-            ImageButton ii = (ImageButton)sender;
+            ImageButton _btn = (ImageButton)sender;
             // The sender's BindingContext is the Fixture bound to this row by the item template.
             // The cast throws if it is anything else.
-            cEntityGames.Fixture _t = ((cEntityGames.Fixture)ii.BindingContext);
+            cEntityGames.Fixture _t = ((cEntityGames.Fixture)_btn.BindingContext);
 
             // Only an empty string takes the alert branch. A null link enters the try, where new
             // Uri throws and the catch drops it, so nothing opens.
