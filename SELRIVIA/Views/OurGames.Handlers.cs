@@ -14,11 +14,9 @@ namespace SELRIVIA.Views
 	{
 		private async void Button_Clicked(object sender, EventArgs e)
 		{
-			Fixture Info = new Fixture();
 			// The cast throws InvalidCastException if CommandParameter is not a Fixture, and the
-			// "as" cast leaves a null that throws if the sender is not a Button. The Fixture
-			// created on the line above is replaced here.
-			Info = (Fixture)(sender as Button).CommandParameter;
+			// "as" cast leaves a null that throws if the sender is not a Button.
+			Fixture Info = (Fixture)(sender as Button).CommandParameter;
 			// The string this returns is discarded, so the handler only reads the odd and the id
 			// of the tapped fixture.
 			Info.Odd1.ToString();
@@ -27,40 +25,35 @@ namespace SELRIVIA.Views
 
 		private async void Button_Clicked_1(object sender, EventArgs e)
 		{
-			Fixture Info = new Fixture();
-			Info = (Fixture)(sender as Button).CommandParameter;
+			Fixture Info = (Fixture)(sender as Button).CommandParameter;
 			Info.Oddx.ToString();
 			_ = Info.idgame;
 		}
 
 		private async void Button_Clicked_2(object sender, EventArgs e)
 		{
-			Fixture Info = new Fixture();
-			Info = (Fixture)(sender as Button).CommandParameter;
+			Fixture Info = (Fixture)(sender as Button).CommandParameter;
 			Info.Odd2.ToString();
 			_ = Info.idgame;
 		}
 
 		private async void Button_Clicked_3(object sender, EventArgs e)
 		{
-			Fixture Info = new Fixture();
-			Info = (Fixture)(sender as Button).CommandParameter;
+			Fixture Info = (Fixture)(sender as Button).CommandParameter;
 			Info.Odd1x.ToString();
 			_ = Info.idgame;
 		}
 
 		private async void Button_Clicked_4(object sender, EventArgs e)
 		{
-			Fixture Info = new Fixture();
-			Info = (Fixture)(sender as Button).CommandParameter;
+			Fixture Info = (Fixture)(sender as Button).CommandParameter;
 			Info.Odd12.ToString();
 			_ = Info.idgame;
 		}
 
 		private async void Button_Clicked_5(object sender, EventArgs e)
 		{
-			Fixture Info = new Fixture();
-			Info = (Fixture)(sender as Button).CommandParameter;
+			Fixture Info = (Fixture)(sender as Button).CommandParameter;
 			Info.Oddx2.ToString();
 			_ = Info.idgame;
 		}
@@ -89,24 +82,21 @@ namespace SELRIVIA.Views
 
 		private async void Button_Clicked_6(object sender, EventArgs e)
 		{
-			Fixture Info = new Fixture();
-			Info = (Fixture)(sender as Button).CommandParameter;
+			Fixture Info = (Fixture)(sender as Button).CommandParameter;
 			Info.OddMore05.ToString();
 			_ = Info.idgame;
 		}
 
 		private async void Button_Clicked_7(object sender, EventArgs e)
 		{
-			Fixture Info = new Fixture();
-			Info = (Fixture)(sender as Button).CommandParameter;
+			Fixture Info = (Fixture)(sender as Button).CommandParameter;
 			Info.OddMore15.ToString();
 			_ = Info.idgame;
 		}
 
 		private async void Button_Clicked_8(object sender, EventArgs e)
 		{
-			Fixture Info = new Fixture();
-			Info = (Fixture)(sender as Button).CommandParameter;
+			Fixture Info = (Fixture)(sender as Button).CommandParameter;
 			Info.OddMore25.ToString();
 			_ = Info.idgame;
 		}
@@ -114,23 +104,20 @@ namespace SELRIVIA.Views
 
 		private async void Button_Clicked_9(object sender, EventArgs e)
 		{
-			Fixture Info = new Fixture();
-			Info = (Fixture)(sender as Button).CommandParameter;
+			Fixture Info = (Fixture)(sender as Button).CommandParameter;
 			Info.OddLess05.ToString();
 			_ = Info.idgame;
 		}
 
 		private async void Button_Clicked_10(object sender, EventArgs e)
 		{
-			Fixture Info = new Fixture();
-			Info = (Fixture)(sender as Button).CommandParameter;
+			Fixture Info = (Fixture)(sender as Button).CommandParameter;
 			Info.OddLess15.ToString();
 			_ = Info.idgame;
 		}
 		private async void Button_Clicked_11(object sender, EventArgs e)
 		{
-			Fixture Info = new Fixture();
-			Info = (Fixture)(sender as Button).CommandParameter;
+			Fixture Info = (Fixture)(sender as Button).CommandParameter;
 			Info.OddLess25.ToString();
 			_ = Info.idgame;
 		}
