@@ -146,8 +146,7 @@ namespace SELRIVIA.Views
                         }
                         else
                         {
-                            cjogosdia _local_Cjogos = new cjogosdia();
-                            _local_Cjogos = JsonConvert.DeserializeObject<cjogosdia>(File.ReadAllText(fileName));
+                            cjogosdia _local_Cjogos = JsonConvert.DeserializeObject<cjogosdia>(File.ReadAllText(fileName));
 
                             // The six tip names map to the two prediction fields: prevgolosh holds
                             // "1", "X" or "", prevgolosa holds "2", "X" or "". "Away Win" is "" +
@@ -164,8 +163,7 @@ namespace SELRIVIA.Views
                                     {
                                         if (c.prevgolosh == "" && c.prevgolosa == "2")
                                         {
-                                            var _tmpcjogos2 = new Fixture();
-                                            _tmpcjogos2 = c;
+                                            var _tmpcjogos2 = c;
                                             postsTmp2.Add(_tmpcjogos2);
                                         }
                                         // Runs on every pass, so even when nothing matches,
@@ -179,8 +177,7 @@ namespace SELRIVIA.Views
                                     {
                                         if (c.prevgolosh == "1" && c.prevgolosa == "")
                                         {
-                                            var _tmpcjogos2 = new Fixture();
-                                            _tmpcjogos2 = c;
+                                            var _tmpcjogos2 = c;
                                             postsTmp2.Add(_tmpcjogos2);
                                         }
                                         posts.fixtures = postsTmp2;
@@ -192,8 +189,7 @@ namespace SELRIVIA.Views
                                     {
                                         if (c.prevgolosh == "X" && c.prevgolosa == "")
                                         {
-                                            var _tmpcjogos2 = new Fixture();
-                                            _tmpcjogos2 = c;
+                                            var _tmpcjogos2 = c;
                                             postsTmp2.Add(_tmpcjogos2);
                                         }
                                         posts.fixtures = postsTmp2;
@@ -204,8 +200,7 @@ namespace SELRIVIA.Views
                                     {
                                         if (c.prevgolosh == "X" && c.prevgolosa == "2")
                                         {
-                                            var _tmpcjogos2 = new Fixture();
-                                            _tmpcjogos2 = c;
+                                            var _tmpcjogos2 = c;
                                             postsTmp2.Add(_tmpcjogos2);
                                         }
                                         posts.fixtures = postsTmp2;
@@ -216,8 +211,7 @@ namespace SELRIVIA.Views
                                     {
                                         if (c.prevgolosh == "1" && c.prevgolosa == "X")
                                         {
-                                            var _tmpcjogos2 = new Fixture();
-                                            _tmpcjogos2 = c;
+                                            var _tmpcjogos2 = c;
                                             postsTmp2.Add(_tmpcjogos2);
                                         }
                                         posts.fixtures = postsTmp2;
@@ -228,8 +222,7 @@ namespace SELRIVIA.Views
                                     {
                                         if (c.prevgolosh == "1" && c.prevgolosa == "2")
                                         {
-                                            var _tmpcjogos2 = new Fixture();
-                                            _tmpcjogos2 = c;
+                                            var _tmpcjogos2 = c;
                                             postsTmp2.Add(_tmpcjogos2);
                                         }
                                         posts.fixtures = postsTmp2;
@@ -614,8 +607,7 @@ namespace SELRIVIA.Views
                         {
                             if (posts.fixtures[i].isfavorite == 1)
                             {
-                                var _tmpcjogos1 = new Fixture();
-                                _tmpcjogos1 = posts.fixtures[i];
+                                var _tmpcjogos1 = posts.fixtures[i];
                                 postsTmp.Add(_tmpcjogos1);
                             }
                         }
