@@ -4,7 +4,7 @@ namespace SELRIVIA.Views {
 
 	public partial class GameStatistics : global::Xamarin.Forms.ContentPage {
 		
-		private sealed partial class bv {
+		private sealed partial class HomeGamesTemplate {
 		
 		/// <summary>
 		/// Builds one match row for a list template: outer grid, stack layout, then an inner
@@ -12,149 +12,149 @@ namespace SELRIVIA.Views {
 		/// name must exist on the item type or that cell stays empty.
 		/// </summary>
 		internal object LoadDataTemplate() {
-			Grid __ge2 = new Grid();
-			StackLayout __sl1 = new StackLayout();
-			Grid __ge1 = new Grid();
+			Grid rowGrid = new Grid();
+			StackLayout rowStack = new StackLayout();
+			Grid matchGrid = new Grid();
 
-			__ge2.Padding = new Thickness(5);
-			__ge2.Margin = new Thickness(0, 2, 0, 2);
+			rowGrid.Padding = new Thickness(5);
+			rowGrid.Margin = new Thickness(0, 2, 0, 2);
 			// Row height is fixed at 20, so text and the logo are clipped to that height; the
 			// inner grid uses the same 20 so the two line up.
-			RowDefinition __rd1 = new RowDefinition { Height = new GridLength(20) };
-			__ge2.RowDefinitions.Add(__rd1);
-			ColumnDefinition __cd1 = new ColumnDefinition { Width = GridLength.Star };
-			__ge2.ColumnDefinitions.Add(__cd1);
+			RowDefinition rowGridRow = new RowDefinition { Height = new GridLength(20) };
+			rowGrid.RowDefinitions.Add(rowGridRow);
+			ColumnDefinition rowGridColumn = new ColumnDefinition { Width = GridLength.Star };
+			rowGrid.ColumnDefinitions.Add(rowGridColumn);
 
-			Grid.SetRow(__sl1, 0);
+			Grid.SetRow(rowStack, 0);
 
-			__ge1.Padding = new Thickness(0);
-			__ge1.Margin = new Thickness(0);
-			RowDefinition __rd2 = new RowDefinition { Height = new GridLength(20) };
-			__ge1.RowDefinitions.Add(__rd2);
+			matchGrid.Padding = new Thickness(0);
+			matchGrid.Margin = new Thickness(0);
+			RowDefinition matchGridRow = new RowDefinition { Height = new GridLength(20) };
+			matchGrid.RowDefinitions.Add(matchGridRow);
 			// Columns total 105 fixed units plus a star column: matchday 25, logo 30, team name
 			// takes the rest, half-time 25, full-time 25.
-			ColumnDefinition __cd2 = new ColumnDefinition { Width = new GridLength(25) };
-			__ge1.ColumnDefinitions.Add(__cd2);
-			ColumnDefinition __cd3 = new ColumnDefinition { Width = new GridLength(30) };
-			__ge1.ColumnDefinitions.Add(__cd3);
-			ColumnDefinition __cd4 = new ColumnDefinition { Width = GridLength.Star };
-			__ge1.ColumnDefinitions.Add(__cd4);
-			ColumnDefinition __cd5 = new ColumnDefinition { Width = new GridLength(25) };
-			__ge1.ColumnDefinitions.Add(__cd5);
-			ColumnDefinition __cd6 = new ColumnDefinition { Width = new GridLength(25) };
-			__ge1.ColumnDefinitions.Add(__cd6);
+			ColumnDefinition matchdayColumn = new ColumnDefinition { Width = new GridLength(25) };
+			matchGrid.ColumnDefinitions.Add(matchdayColumn);
+			ColumnDefinition logoColumn = new ColumnDefinition { Width = new GridLength(30) };
+			matchGrid.ColumnDefinitions.Add(logoColumn);
+			ColumnDefinition teamColumn = new ColumnDefinition { Width = GridLength.Star };
+			matchGrid.ColumnDefinitions.Add(teamColumn);
+			ColumnDefinition halftimeColumn = new ColumnDefinition { Width = new GridLength(25) };
+			matchGrid.ColumnDefinitions.Add(halftimeColumn);
+			ColumnDefinition fulltimeColumn = new ColumnDefinition { Width = new GridLength(25) };
+			matchGrid.ColumnDefinitions.Add(fulltimeColumn);
 
-			BoxView idBoxView21 = new BoxView();
+			BoxView background = new BoxView();
 			
-				idBoxView21.CornerRadius = new CornerRadius(5);
+				background.CornerRadius = new CornerRadius(5);
 			
 			{
 				
-				Grid.SetColumn (idBoxView21, 0);
+				Grid.SetColumn (background, 0);
 			}
 			
 			{
 				
 				// Spanning all five columns from column 0 puts the rounded background behind every
 				// cell. It is added first, so the labels and logo draw on top of it.
-				Grid.SetColumnSpan (idBoxView21, 5);
+				Grid.SetColumnSpan (background, 5);
 			}
 			
-			idBoxView21.SetBinding(VisualElement.BackgroundColorProperty, "cBgColor");
-			__ge1.Children.Add(idBoxView21);
+			background.SetBinding(VisualElement.BackgroundColorProperty, "cBgColor");
+			matchGrid.Children.Add(background);
 
-			Label idLabel21 = new Label();
+			Label matchdayLabel = new Label();
 			
-				idLabel21.VerticalOptions = LayoutOptions.Center;
+				matchdayLabel.VerticalOptions = LayoutOptions.Center;
 			
-			idLabel21.SetBinding(Label.TextProperty, "matchday");
+			matchdayLabel.SetBinding(Label.TextProperty, "matchday");
 			
-				idLabel21.FontAttributes = FontAttributes.Bold;
+				matchdayLabel.FontAttributes = FontAttributes.Bold;
 			
-				idLabel21.FontSize = 11;
+				matchdayLabel.FontSize = 11;
 			
-				idLabel21.HorizontalTextAlignment = TextAlignment.Center;
+				matchdayLabel.HorizontalTextAlignment = TextAlignment.Center;
 			
-				idLabel21.LineBreakMode = LineBreakMode.NoWrap;
+				matchdayLabel.LineBreakMode = LineBreakMode.NoWrap;
 			
-				idLabel21.HorizontalOptions = LayoutOptions.Center;
+				matchdayLabel.HorizontalOptions = LayoutOptions.Center;
 			
-				idLabel21.SetValue (Grid.ColumnProperty, 0);
+				matchdayLabel.SetValue (Grid.ColumnProperty, 0);
 			
-				idLabel21.TextColor = Color.Black;
-			__ge1.Children.Add(idLabel21);
+				matchdayLabel.TextColor = Color.Black;
+			matchGrid.Children.Add(matchdayLabel);
 
-			Image idImage1 = new Image();
-			idImage1.SetBinding(Image.SourceProperty, "logoaway");
+			Image logoImage = new Image();
+			logoImage.SetBinding(Image.SourceProperty, "logoaway");
 			
-				idImage1.SetValue (Grid.ColumnProperty, 1);
-			__ge1.Children.Add(idImage1);
+				logoImage.SetValue (Grid.ColumnProperty, 1);
+			matchGrid.Children.Add(logoImage);
 
-			Label idLabel22 = new Label();
+			Label teamLabel = new Label();
 			
-				idLabel22.VerticalOptions = LayoutOptions.Center;
+				teamLabel.VerticalOptions = LayoutOptions.Center;
 			
-			idLabel22.SetBinding(Label.TextProperty, "awayTeamName");
+			teamLabel.SetBinding(Label.TextProperty, "awayTeamName");
 			
-				idLabel22.FontAttributes = FontAttributes.Bold;
+				teamLabel.FontAttributes = FontAttributes.Bold;
 			
-				idLabel22.FontSize = 11;
+				teamLabel.FontSize = 11;
 			
-				idLabel22.HorizontalTextAlignment = TextAlignment.Start;
+				teamLabel.HorizontalTextAlignment = TextAlignment.Start;
 			
 				// NoWrap keeps long team names on one line so the fixed row height is not
 				// exceeded.
-				idLabel22.LineBreakMode = LineBreakMode.NoWrap;
+				teamLabel.LineBreakMode = LineBreakMode.NoWrap;
 			
-				idLabel22.HorizontalOptions = LayoutOptions.Start;
+				teamLabel.HorizontalOptions = LayoutOptions.Start;
 			
-				idLabel22.SetValue (Grid.ColumnProperty, 2);
+				teamLabel.SetValue (Grid.ColumnProperty, 2);
 			// Only the team name takes its colour from the item; the other labels stay black.
-			idLabel22.SetBinding(Label.TextColorProperty, "cFrColor");
-			__ge1.Children.Add(idLabel22);
+			teamLabel.SetBinding(Label.TextColorProperty, "cFrColor");
+			matchGrid.Children.Add(teamLabel);
 
-			Label idLabel23 = new Label();
+			Label halftimeLabel = new Label();
 			
-				idLabel23.VerticalOptions = LayoutOptions.Center;
+				halftimeLabel.VerticalOptions = LayoutOptions.Center;
 			
-			idLabel23.SetBinding(Label.TextProperty, "halftimescore");
+			halftimeLabel.SetBinding(Label.TextProperty, "halftimescore");
 			
-				idLabel23.FontAttributes = FontAttributes.Bold;
+				halftimeLabel.FontAttributes = FontAttributes.Bold;
 			
-				idLabel23.FontSize = 11;
+				halftimeLabel.FontSize = 11;
 			
-				idLabel23.HorizontalTextAlignment = TextAlignment.Center;
+				halftimeLabel.HorizontalTextAlignment = TextAlignment.Center;
 			
-				idLabel23.HorizontalOptions = LayoutOptions.Center;
+				halftimeLabel.HorizontalOptions = LayoutOptions.Center;
 			
-				idLabel23.SetValue (Grid.ColumnProperty, 3);
+				halftimeLabel.SetValue (Grid.ColumnProperty, 3);
 			
-				idLabel23.TextColor = Color.Black;
-			__ge1.Children.Add(idLabel23);
+				halftimeLabel.TextColor = Color.Black;
+			matchGrid.Children.Add(halftimeLabel);
 
-			Label idLabel24 = new Label();
+			Label fulltimeLabel = new Label();
 			
-				idLabel24.VerticalOptions = LayoutOptions.Center;
+				fulltimeLabel.VerticalOptions = LayoutOptions.Center;
 			
 			// The bound name must match the item's property spelling exactly, or the full-time
 			// score stays blank.
-			idLabel24.SetBinding(Label.TextProperty, "fultimescore");
+			fulltimeLabel.SetBinding(Label.TextProperty, "fultimescore");
 			
-				idLabel24.FontAttributes = FontAttributes.Bold;
+				fulltimeLabel.FontAttributes = FontAttributes.Bold;
 			
-				idLabel24.FontSize = 11;
+				fulltimeLabel.FontSize = 11;
 			
-				idLabel24.HorizontalTextAlignment = TextAlignment.Center;
+				fulltimeLabel.HorizontalTextAlignment = TextAlignment.Center;
 			
-				idLabel24.HorizontalOptions = LayoutOptions.Center;
+				fulltimeLabel.HorizontalOptions = LayoutOptions.Center;
 			
-				idLabel24.SetValue (Grid.ColumnProperty, 4);
+				fulltimeLabel.SetValue (Grid.ColumnProperty, 4);
 			
-				idLabel24.TextColor = Color.Black;
-			__ge1.Children.Add(idLabel24);
-			__sl1.Children.Add(__ge1);
-			__ge2.Children.Add(__sl1);
-			return __ge2;
+				fulltimeLabel.TextColor = Color.Black;
+			matchGrid.Children.Add(fulltimeLabel);
+			rowStack.Children.Add(matchGrid);
+			rowGrid.Children.Add(rowStack);
+			return rowGrid;
 			}
 		}
 	}

@@ -35,7 +35,7 @@ namespace SELRIVIA.Views
             _AwayTeamId = _Jogo.idfora;
             _Ligacode = _Jogo.liga ?? App._AppLiga;
 
-            ListaJogosCasa.ItemTemplate = new DataTemplate(new bv().LoadDataTemplate);
+            ListaJogosCasa.ItemTemplate = new DataTemplate(new HomeGamesTemplate().LoadDataTemplate);
             ListaJogosfora.ItemTemplate = new DataTemplate(new MatchRowTemplate().LoadDataTemplate);
             ListViewTeamHeadToHead.ItemTemplate = HeadToHeadTemplate;
 
