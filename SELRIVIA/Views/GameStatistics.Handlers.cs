@@ -342,7 +342,7 @@ namespace SELRIVIA.Views
             var _GameId = _IdGame;
         }
 
-        private async void _BtHomeOrAway_Clic_HomeLogoked(object sender, EventArgs e)
+        private async void _BtHomeOrAway_Clicked_1(object sender, EventArgs e)
         {
             var _OddValue = _LocalOdds.win_12.ToString();
             var _GameId = _IdGame;
