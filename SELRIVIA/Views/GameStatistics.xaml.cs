@@ -310,9 +310,9 @@ namespace SELRIVIA.Views
                     result.derrotascasa = result.derrotascasa.Split('.')[0];
                     // Parse uses the current culture; the result feeds the bar height, while the
                     // stripped string is shown as the value label.
-                    int _vitoriascasa = Int32.Parse(result.vitoriascasa.ToString());
-                    int _empatescasa = Int32.Parse(result.empatescasa.ToString());
-                    int _derrotascasa = Int32.Parse(result.derrotascasa.ToString());
+                    int _vitoriascasa = Int32.Parse(result.vitoriascasa);
+                    int _empatescasa = Int32.Parse(result.empatescasa);
+                    int _derrotascasa = Int32.Parse(result.derrotascasa);
 
                     // Chart 5 reuses the Home/Draw/Away labels and the fixed colour set of charts
                     // 2 to 4 for wins, draws and losses at home.
