@@ -151,9 +151,8 @@ namespace SELRIVIA.Views
             _Btn1A.BackgroundColor = Color.Black;
             _Btn1A.TextColor = Color.White;
 
-            // The last two arguments are passed as-is to LoadTeamGames, whose code is not shown
-            // here, so their meaning is not stated; the home side's three buttons use the value 1
-            // in the fourth position.
+            // The third argument picks home (1) or away (2) games, the fourth the side of the
+            // page: the home side's two list buttons use the value 1 there.
             LoadTeamGames(_HomeTeamId, _Ligacode, 1, 1);
         }
 

@@ -199,7 +199,7 @@ namespace SELRIVIA.Views
             _Scrool3 = global::Xamarin.Forms.NameScopeExtensions.FindByName<global::Xamarin.Forms.ScrollView> (this, "_Scrool3")
 ;
             // The first six buttons here cover the full-time result markets and the six after them
-            // the full-time goal lines. The HT-suffixed set from line 200 mirrors all twelve for
+            // the full-time goal lines. The HT-suffixed set below mirrors all twelve for
             // the half-time, so both sets must stay in the same order and keep the same names.
             _BtHomeWin = global::Xamarin.Forms.NameScopeExtensions.FindByName<global::Xamarin.Forms.Button> (this, "_BtHomeWin")
 ;

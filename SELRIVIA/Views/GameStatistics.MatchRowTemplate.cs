@@ -20,7 +20,7 @@ namespace SELRIVIA.Views
         int _AwayTeamId;
 
         /// <summary>
-        /// Builds one row of the earlier-meetings list; every value comes from bindings on the
+        /// Builds one row of the away club's games list; every value comes from bindings on the
         /// row's item.
         /// </summary>
         private sealed class MatchRowTemplate

@@ -560,14 +560,14 @@ namespace SELRIVIA.Views
                         }
                     }
                 }
-                // Home games shown in the away-side list. Only the list is filled and no label is
+                // Away games shown in the home-side list. Only the list is filled and no label is
                 // coloured.
                 if (_HomeAway == 2 && _ShowDiv == 1)
                 {
                     for (int i = 0; i < _Games.Count; i++)
                     {
                         // This overwrites the away name on the shared Fixture objects so the XAML
-                        // template, which binds awayTeamName, shows the club's name. The objects
+                        // template, which binds awayTeamName, shows the opponent's name. The objects
                         // in _Games are changed in place, so anything else holding this list sees
                         // the change too.
                         _Games[i].awayTeamName = _Games[i].homeTeamName; // Apenas para mudar o nome do clube para a conf. XAML
@@ -680,14 +680,14 @@ namespace SELRIVIA.Views
                         }
                     }
                 }
-                // Away games shown in the home-side list, the crossed case of the one above. Only
+                // Home games shown in the away-side list, the crossed case of the one above. Only
                 // the list is filled.
                 if (_HomeAway == 1 && _ShowDiv == 2)
                 {
                     for (int i = 0; i < _Games.Count; i++)
                     {
-                        // This copies awayTeamName over homeTeamName in place so the home-list
-                        // template, which binds homeTeamName, shows the club. The same Fixture
+                        // This copies awayTeamName over homeTeamName in place so the away-list
+                        // template, which binds homeTeamName, shows the opponent. The same Fixture
                         // objects stay changed for any other holder of this list.
                         _Games[i].homeTeamName = _Games[i].awayTeamName; // Apenas para mudar o nome do clube para a conf. XAML
                     }

@@ -84,7 +84,7 @@ namespace SELRIVIA.Views
                     var content = await client.GetStringAsync(App.fUrl(_Url));
                     // NullValueHandling.Ignore leaves properties at their defaults when the JSON
                     // holds null, so string fields such as vitoriascasa can stay null and fail at
-                    // the Replace calls below.
+                    // the Split calls below.
                     var result = JsonConvert.DeserializeObject<SELRIVIA.Models.cEntityGames.Fixture>(content,
 
                         new JsonSerializerSettings
