@@ -3,8 +3,9 @@ using Xamarin.Forms.Xaml;
 
 namespace SELRIVIA.Views {    
     public partial class Classificacao : ContentPage {
-        private class GamesItemTemplate : p { internal Classificacao root; }
-        partial class p {
+        private class GamesItemTemplate {
+            internal Classificacao root;
+
             /// <summary>
             /// Builds one standings row as a view tree: a 38-unit main row plus a 10-unit strip for
             /// recent form. Column map: 0 position, 1 crest, 2 name, 3–6 played/won/draw/lost, 7–8
