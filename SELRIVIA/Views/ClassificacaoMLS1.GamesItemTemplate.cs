@@ -5,8 +5,8 @@ namespace SELRIVIA.Views
 {
     public partial class ClassificacaoMLS1 : ContentPage
     {
-        private object CreateGameTemplate() => new v().LoadDataTemplate();
-        private sealed partial class v
+        private object CreateGameTemplate() => new GamesItemTemplate().LoadDataTemplate();
+        private sealed partial class GamesItemTemplate
         {
             /// <summary>
             /// Builds one standings row as a fresh view tree, so each call yields an independent
