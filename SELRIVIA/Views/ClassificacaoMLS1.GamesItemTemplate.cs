@@ -44,12 +44,12 @@ namespace SELRIVIA.Views
 
                 // Added first so it is drawn beneath every other child; spanning all 10 columns
                 // and both rows gives the whole row its bound background colour.
-                BoxView view = new BoxView();
-                Grid.SetColumn(view, 0);
-                Grid.SetColumnSpan(view, 10);
-                Grid.SetRowSpan(view, 2);
-                view.SetBinding(VisualElement.BackgroundColorProperty, "cBgColor");
-                grid.Children.Add(view);
+                BoxView background = new BoxView();
+                Grid.SetColumn(background, 0);
+                Grid.SetColumnSpan(background, 10);
+                Grid.SetRowSpan(background, 2);
+                background.SetBinding(VisualElement.BackgroundColorProperty, "cBgColor");
+                grid.Children.Add(background);
 
                 // The marker and the position label share column 0 and are added in this order, so
                 // the number is drawn on top of the coloured rounded marker.
@@ -62,217 +62,217 @@ namespace SELRIVIA.Views
                 marker.CornerRadius = new CornerRadius(10);
                 grid.Children.Add(marker);
 
-                Label label = new Label();
-                Grid.SetColumn(label, 0);
-                Grid.SetRow(label, 0);
-                label.SetBinding(Label.TextProperty, "position");
-                label.SetBinding(Label.TextColorProperty, "forecolor");
-                label.FontSize = 11.0;
-                label.FontAttributes = FontAttributes.Bold;
-                label.HorizontalTextAlignment = TextAlignment.Center;
+                Label positionLabel = new Label();
+                Grid.SetColumn(positionLabel, 0);
+                Grid.SetRow(positionLabel, 0);
+                positionLabel.SetBinding(Label.TextProperty, "position");
+                positionLabel.SetBinding(Label.TextColorProperty, "forecolor");
+                positionLabel.FontSize = 11.0;
+                positionLabel.FontAttributes = FontAttributes.Bold;
+                positionLabel.HorizontalTextAlignment = TextAlignment.Center;
                 // The 17-unit top inset matches the name label and lines the number up inside the
                 // marker, whose top inset is 13 and height 15.
-                label.Margin = new Thickness(2.0, 17.0, 0.0, 0.0);
-                grid.Children.Add(label);
+                positionLabel.Margin = new Thickness(2.0, 17.0, 0.0, 0.0);
+                grid.Children.Add(positionLabel);
 
-                Image image = new Image();
-                Grid.SetColumn(image, 1);
-                Grid.SetRow(image, 0);
-                image.SetBinding(Image.SourceProperty, "team.crestUrl");
-                image.Margin = new Thickness(0.0, 13.0, 0.0, 0.0);
-                grid.Children.Add(image);
+                Image crest = new Image();
+                Grid.SetColumn(crest, 1);
+                Grid.SetRow(crest, 0);
+                crest.SetBinding(Image.SourceProperty, "team.crestUrl");
+                crest.Margin = new Thickness(0.0, 13.0, 0.0, 0.0);
+                grid.Children.Add(crest);
 
-                Label label2 = new Label();
-                Grid.SetColumn(label2, 2);
-                Grid.SetRow(label2, 0);
-                label2.SetBinding(Label.TextProperty, "team.name");
-                label2.TextColor = Color.Black;
-                label2.FontSize = 11.0;
+                Label teamName = new Label();
+                Grid.SetColumn(teamName, 2);
+                Grid.SetRow(teamName, 0);
+                teamName.SetBinding(Label.TextProperty, "team.name");
+                teamName.TextColor = Color.Black;
+                teamName.FontSize = 11.0;
                 // NoWrap keeps long team names on one line so the fixed 38-unit row height is
                 // never exceeded.
-                label2.LineBreakMode = LineBreakMode.NoWrap;
-                label2.FontAttributes = FontAttributes.Bold;
-                label2.Margin = new Thickness(0.0, 17.0, 0.0, 0.0);
-                label2.HorizontalTextAlignment = TextAlignment.Start;
-                grid.Children.Add(label2);
+                teamName.LineBreakMode = LineBreakMode.NoWrap;
+                teamName.FontAttributes = FontAttributes.Bold;
+                teamName.Margin = new Thickness(0.0, 17.0, 0.0, 0.0);
+                teamName.HorizontalTextAlignment = TextAlignment.Start;
+                grid.Children.Add(teamName);
 
-                Label label3 = new Label();
-                Grid.SetColumn(label3, 3);
-                Grid.SetRow(label3, 0);
-                label3.SetBinding(Label.TextProperty, "playedGames");
-                label3.TextColor = Color.Black;
-                label3.FontSize = 11.0;
-                label3.FontAttributes = FontAttributes.Bold;
+                Label playedGames = new Label();
+                Grid.SetColumn(playedGames, 3);
+                Grid.SetRow(playedGames, 0);
+                playedGames.SetBinding(Label.TextProperty, "playedGames");
+                playedGames.TextColor = Color.Black;
+                playedGames.FontSize = 11.0;
+                playedGames.FontAttributes = FontAttributes.Bold;
                 // The count columns use a 10-unit top inset, placing them higher than the name and
                 // position, which use 17.
-                label3.Margin = new Thickness(0.0, 10.0, 0.0, 0.0);
-                label3.HorizontalTextAlignment = TextAlignment.Center;
-                grid.Children.Add(label3);
+                playedGames.Margin = new Thickness(0.0, 10.0, 0.0, 0.0);
+                playedGames.HorizontalTextAlignment = TextAlignment.Center;
+                grid.Children.Add(playedGames);
 
-                Label label4 = new Label();
-                Grid.SetColumn(label4, 4);
-                Grid.SetRow(label4, 0);
-                label4.SetBinding(Label.TextProperty, "won");
-                label4.TextColor = Color.Black;
-                label4.FontSize = 11.0;
-                label4.FontAttributes = FontAttributes.Bold;
-                label4.Margin = new Thickness(0.0, 10.0, 0.0, 0.0);
-                label4.HorizontalTextAlignment = TextAlignment.Center;
-                grid.Children.Add(label4);
+                Label won = new Label();
+                Grid.SetColumn(won, 4);
+                Grid.SetRow(won, 0);
+                won.SetBinding(Label.TextProperty, "won");
+                won.TextColor = Color.Black;
+                won.FontSize = 11.0;
+                won.FontAttributes = FontAttributes.Bold;
+                won.Margin = new Thickness(0.0, 10.0, 0.0, 0.0);
+                won.HorizontalTextAlignment = TextAlignment.Center;
+                grid.Children.Add(won);
 
-                Label label5 = new Label();
-                Grid.SetColumn(label5, 5);
-                Grid.SetRow(label5, 0);
-                label5.SetBinding(Label.TextProperty, "draw");
-                label5.TextColor = Color.Black;
-                label5.FontSize = 11.0;
-                label5.FontAttributes = FontAttributes.Bold;
-                label5.Margin = new Thickness(0.0, 10.0, 0.0, 0.0);
-                label5.HorizontalTextAlignment = TextAlignment.Center;
-                grid.Children.Add(label5);
+                Label draw = new Label();
+                Grid.SetColumn(draw, 5);
+                Grid.SetRow(draw, 0);
+                draw.SetBinding(Label.TextProperty, "draw");
+                draw.TextColor = Color.Black;
+                draw.FontSize = 11.0;
+                draw.FontAttributes = FontAttributes.Bold;
+                draw.Margin = new Thickness(0.0, 10.0, 0.0, 0.0);
+                draw.HorizontalTextAlignment = TextAlignment.Center;
+                grid.Children.Add(draw);
 
-                Label label6 = new Label();
-                Grid.SetColumn(label6, 6);
-                Grid.SetRow(label6, 0);
-                label6.SetBinding(Label.TextProperty, "lost");
-                label6.TextColor = Color.Black;
-                label6.FontSize = 11.0;
-                label6.FontAttributes = FontAttributes.Bold;
-                label6.Margin = new Thickness(0.0, 10.0, 0.0, 0.0);
-                label6.HorizontalTextAlignment = TextAlignment.Center;
-                grid.Children.Add(label6);
+                Label lost = new Label();
+                Grid.SetColumn(lost, 6);
+                Grid.SetRow(lost, 0);
+                lost.SetBinding(Label.TextProperty, "lost");
+                lost.TextColor = Color.Black;
+                lost.FontSize = 11.0;
+                lost.FontAttributes = FontAttributes.Bold;
+                lost.Margin = new Thickness(0.0, 10.0, 0.0, 0.0);
+                lost.HorizontalTextAlignment = TextAlignment.Center;
+                grid.Children.Add(lost);
 
-                Label label7 = new Label();
+                Label points = new Label();
                 // Points go in column 9, the last column, even though this label is created before
                 // goals for and against; column order on screen comes from SetColumn, not from the
                 // order children are added.
-                Grid.SetColumn(label7, 9);
-                Grid.SetRow(label7, 0);
-                label7.SetBinding(Label.TextProperty, "points");
-                label7.TextColor = Color.Black;
-                label7.FontSize = 11.0;
-                label7.FontAttributes = FontAttributes.Bold;
-                label7.Margin = new Thickness(0.0, 10.0, 0.0, 0.0);
-                label7.HorizontalTextAlignment = TextAlignment.Center;
-                grid.Children.Add(label7);
+                Grid.SetColumn(points, 9);
+                Grid.SetRow(points, 0);
+                points.SetBinding(Label.TextProperty, "points");
+                points.TextColor = Color.Black;
+                points.FontSize = 11.0;
+                points.FontAttributes = FontAttributes.Bold;
+                points.Margin = new Thickness(0.0, 10.0, 0.0, 0.0);
+                points.HorizontalTextAlignment = TextAlignment.Center;
+                grid.Children.Add(points);
 
-                Label label8 = new Label();
+                Label goalsFor = new Label();
                 // Goals for and against fill columns 7 and 8, between losses and points, and keep
                 // default alignment, unlike the centred count columns.
-                Grid.SetColumn(label8, 7);
-                Grid.SetRow(label8, 0);
-                label8.SetBinding(Label.TextProperty, "goalsFor");
-                label8.TextColor = Color.Black;
-                label8.FontSize = 11.0;
-                label8.FontAttributes = FontAttributes.Bold;
-                label8.Margin = new Thickness(0.0, 10.0, 0.0, 0.0);
-                grid.Children.Add(label8);
+                Grid.SetColumn(goalsFor, 7);
+                Grid.SetRow(goalsFor, 0);
+                goalsFor.SetBinding(Label.TextProperty, "goalsFor");
+                goalsFor.TextColor = Color.Black;
+                goalsFor.FontSize = 11.0;
+                goalsFor.FontAttributes = FontAttributes.Bold;
+                goalsFor.Margin = new Thickness(0.0, 10.0, 0.0, 0.0);
+                grid.Children.Add(goalsFor);
 
-                Label label9 = new Label();
-                Grid.SetColumn(label9, 8);
-                Grid.SetRow(label9, 0);
-                label9.SetBinding(Label.TextProperty, "goalsAgainst");
-                label9.TextColor = Color.Black;
-                label9.FontSize = 11.0;
-                label9.FontAttributes = FontAttributes.Bold;
-                label9.Margin = new Thickness(0.0, 10.0, 0.0, 0.0);
-                grid.Children.Add(label9);
+                Label goalsAgainst = new Label();
+                Grid.SetColumn(goalsAgainst, 8);
+                Grid.SetRow(goalsAgainst, 0);
+                goalsAgainst.SetBinding(Label.TextProperty, "goalsAgainst");
+                goalsAgainst.TextColor = Color.Black;
+                goalsAgainst.FontSize = 11.0;
+                goalsAgainst.FontAttributes = FontAttributes.Bold;
+                goalsAgainst.Margin = new Thickness(0.0, 10.0, 0.0, 0.0);
+                grid.Children.Add(goalsAgainst);
 
-                Grid grid2 = new Grid();
+                Grid recentForm = new Grid();
                 // The strip starts at column 3 and spans 7 columns, so it covers games played
                 // through points (columns 3 to 9) and never sits under the crest or team name.
-                Grid.SetColumn(grid2, 3);
-                Grid.SetRow(grid2, 1);
-                Grid.SetColumnSpan(grid2, 7);
-                grid2.HorizontalOptions = LayoutOptions.EndAndExpand;
-                grid2.ColumnSpacing = 5.0;
+                Grid.SetColumn(recentForm, 3);
+                Grid.SetRow(recentForm, 1);
+                Grid.SetColumnSpan(recentForm, 7);
+                recentForm.HorizontalOptions = LayoutOptions.EndAndExpand;
+                recentForm.ColumnSpacing = 5.0;
                 // The negative top margin pulls the results strip up into the 38-unit first row,
                 // so the six results sit just under the statistics rather than in the separate
                 // 10-unit row alone; changing the row heights means retuning this offset.
-                grid2.Margin = new Thickness(0.0, -15.0, 15.0, 0.0);
-                grid2.BackgroundColor = Color.Transparent;
+                recentForm.Margin = new Thickness(0.0, -15.0, 15.0, 0.0);
+                recentForm.BackgroundColor = Color.Transparent;
                 // Six equal star columns, one per recent result; equal weights mean only the ratio
                 // matters, so 1.66 behaves the same as 1.
-                grid2.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(1.66, GridUnitType.Star) });
-                grid2.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(1.66, GridUnitType.Star) });
-                grid2.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(1.66, GridUnitType.Star) });
-                grid2.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(1.66, GridUnitType.Star) });
-                grid2.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(1.66, GridUnitType.Star) });
-                grid2.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(1.66, GridUnitType.Star) });
+                recentForm.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(1.66, GridUnitType.Star) });
+                recentForm.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(1.66, GridUnitType.Star) });
+                recentForm.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(1.66, GridUnitType.Star) });
+                recentForm.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(1.66, GridUnitType.Star) });
+                recentForm.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(1.66, GridUnitType.Star) });
+                recentForm.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(1.66, GridUnitType.Star) });
 
                 // Looked up once and shared by all six result labels so they stay the same
                 // platform-dependent size.
                 double microSize = Device.GetNamedSize(NamedSize.Micro, typeof(Label));
 
-                Label label10 = new Label();
-                Grid.SetColumn(label10, 0);
-                Grid.SetRow(label10, 0);
-                label10.SetBinding(Label.TextProperty, "result_1");
+                Label result1 = new Label();
+                Grid.SetColumn(result1, 0);
+                Grid.SetRow(result1, 0);
+                result1.SetBinding(Label.TextProperty, "result_1");
                 // Each result has its own text and colour bindings, numbered 1 to 6 in matching
                 // pairs; keep the suffixes in step when adding or moving a result.
-                label10.SetBinding(Label.TextColorProperty, "cBgColorGame1");
-                label10.FontSize = microSize;
-                label10.FontAttributes = FontAttributes.Bold;
-                label10.Margin = new Thickness(0.0, 0.0, 0.0, 0.0);
-                label10.HorizontalTextAlignment = TextAlignment.Center;
-                grid2.Children.Add(label10);
+                result1.SetBinding(Label.TextColorProperty, "cBgColorGame1");
+                result1.FontSize = microSize;
+                result1.FontAttributes = FontAttributes.Bold;
+                result1.Margin = new Thickness(0.0, 0.0, 0.0, 0.0);
+                result1.HorizontalTextAlignment = TextAlignment.Center;
+                recentForm.Children.Add(result1);
 
-                Label label11 = new Label();
-                Grid.SetColumn(label11, 1);
-                Grid.SetRow(label11, 0);
-                label11.SetBinding(Label.TextProperty, "result_2");
-                label11.SetBinding(Label.TextColorProperty, "cBgColorGame2");
-                label11.FontSize = microSize;
-                label11.FontAttributes = FontAttributes.Bold;
-                label11.Margin = new Thickness(0.0, 0.0, 0.0, 0.0);
-                label11.HorizontalTextAlignment = TextAlignment.Center;
-                grid2.Children.Add(label11);
+                Label result2 = new Label();
+                Grid.SetColumn(result2, 1);
+                Grid.SetRow(result2, 0);
+                result2.SetBinding(Label.TextProperty, "result_2");
+                result2.SetBinding(Label.TextColorProperty, "cBgColorGame2");
+                result2.FontSize = microSize;
+                result2.FontAttributes = FontAttributes.Bold;
+                result2.Margin = new Thickness(0.0, 0.0, 0.0, 0.0);
+                result2.HorizontalTextAlignment = TextAlignment.Center;
+                recentForm.Children.Add(result2);
 
-                Label label12 = new Label();
-                Grid.SetColumn(label12, 2);
-                Grid.SetRow(label12, 0);
-                label12.SetBinding(Label.TextProperty, "result_3");
-                label12.SetBinding(Label.TextColorProperty, "cBgColorGame3");
-                label12.FontSize = microSize;
-                label12.FontAttributes = FontAttributes.Bold;
-                label12.Margin = new Thickness(0.0, 0.0, 0.0, 0.0);
-                label12.HorizontalTextAlignment = TextAlignment.Center;
-                grid2.Children.Add(label12);
+                Label result3 = new Label();
+                Grid.SetColumn(result3, 2);
+                Grid.SetRow(result3, 0);
+                result3.SetBinding(Label.TextProperty, "result_3");
+                result3.SetBinding(Label.TextColorProperty, "cBgColorGame3");
+                result3.FontSize = microSize;
+                result3.FontAttributes = FontAttributes.Bold;
+                result3.Margin = new Thickness(0.0, 0.0, 0.0, 0.0);
+                result3.HorizontalTextAlignment = TextAlignment.Center;
+                recentForm.Children.Add(result3);
 
-                Label label13 = new Label();
-                Grid.SetColumn(label13, 3);
-                Grid.SetRow(label13, 0);
-                label13.SetBinding(Label.TextProperty, "result_4");
-                label13.SetBinding(Label.TextColorProperty, "cBgColorGame4");
-                label13.FontSize = microSize;
-                label13.FontAttributes = FontAttributes.Bold;
-                label13.Margin = new Thickness(0.0, 0.0, 0.0, 0.0);
-                label13.HorizontalTextAlignment = TextAlignment.Center;
-                grid2.Children.Add(label13);
+                Label result4 = new Label();
+                Grid.SetColumn(result4, 3);
+                Grid.SetRow(result4, 0);
+                result4.SetBinding(Label.TextProperty, "result_4");
+                result4.SetBinding(Label.TextColorProperty, "cBgColorGame4");
+                result4.FontSize = microSize;
+                result4.FontAttributes = FontAttributes.Bold;
+                result4.Margin = new Thickness(0.0, 0.0, 0.0, 0.0);
+                result4.HorizontalTextAlignment = TextAlignment.Center;
+                recentForm.Children.Add(result4);
 
-                Label label14 = new Label();
-                Grid.SetColumn(label14, 4);
-                Grid.SetRow(label14, 0);
-                label14.SetBinding(Label.TextProperty, "result_5");
-                label14.SetBinding(Label.TextColorProperty, "cBgColorGame5");
-                label14.FontSize = microSize;
-                label14.FontAttributes = FontAttributes.Bold;
-                label14.Margin = new Thickness(0.0, 0.0, 0.0, 0.0);
-                label14.HorizontalTextAlignment = TextAlignment.Center;
-                grid2.Children.Add(label14);
+                Label result5 = new Label();
+                Grid.SetColumn(result5, 4);
+                Grid.SetRow(result5, 0);
+                result5.SetBinding(Label.TextProperty, "result_5");
+                result5.SetBinding(Label.TextColorProperty, "cBgColorGame5");
+                result5.FontSize = microSize;
+                result5.FontAttributes = FontAttributes.Bold;
+                result5.Margin = new Thickness(0.0, 0.0, 0.0, 0.0);
+                result5.HorizontalTextAlignment = TextAlignment.Center;
+                recentForm.Children.Add(result5);
 
-                Label label15 = new Label();
-                Grid.SetColumn(label15, 5);
-                Grid.SetRow(label15, 0);
-                label15.SetBinding(Label.TextProperty, "result_6");
-                label15.SetBinding(Label.TextColorProperty, "cBgColorGame6");
-                label15.FontSize = microSize;
-                label15.FontAttributes = FontAttributes.Bold;
-                label15.Margin = new Thickness(0.0, 0.0, 0.0, 0.0);
-                label15.HorizontalTextAlignment = TextAlignment.Center;
-                grid2.Children.Add(label15);
+                Label result6 = new Label();
+                Grid.SetColumn(result6, 5);
+                Grid.SetRow(result6, 0);
+                result6.SetBinding(Label.TextProperty, "result_6");
+                result6.SetBinding(Label.TextColorProperty, "cBgColorGame6");
+                result6.FontSize = microSize;
+                result6.FontAttributes = FontAttributes.Bold;
+                result6.Margin = new Thickness(0.0, 0.0, 0.0, 0.0);
+                result6.HorizontalTextAlignment = TextAlignment.Center;
+                recentForm.Children.Add(result6);
 
-                grid.Children.Add(grid2);
+                grid.Children.Add(recentForm);
                 layout.Children.Add(grid);
                 return layout;
             }
