@@ -311,7 +311,7 @@ namespace SELRIVIA.Views
                 var item = (Table)e.CurrentSelection[0];
                 var TeamId = item.team.id;
                 await this.Navigation.PushAsync(new TeamDetails(TeamId), true);
-                ((SelectableItemsView)ListViewGames).SelectedItem = null;
+                ListViewGames.SelectedItem = null;
             }
         }
     }
