@@ -300,9 +300,9 @@ namespace SELRIVIA.Views
 
                 _Loading.IsVisible = false;
 
-                String _V = ex.ToString();
+                String _AppErrorMsg = ex.ToString();
                 // The alert shows the full exception text, including the stack trace.
-                await DisplayAlert("ATENÇÃO", _V, "OK");
+                await DisplayAlert("ATENÇÃO", _AppErrorMsg, "OK");
                 ActivityIndicator1.IsRunning = false;
             }
             finally
